@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.Linq;
+using Textbausteine.Klassen.MacroBasic;
+
+
+namespace Textbausteine.Klassen.MacroV1
+{
+    public class InsertVariableMacroV2 : MacroBasic.MacroBasic
+    {
+        public static string Description = "InsertVariable:$Varname";
+
+        private string output;
+
+        /// <summary>
+        /// This type reports InsertBaustein rather than InsertVariable.
+        /// </summary>
+        public override MacroTypes MacroType { get; } = MacroTypes.InsertBaustein;
+        public override MacroPriority MacroPriority { get; } = MacroPriority.Output;
+        public InsertVariableMacroV2(string macroText, int macroPosition) : base(macroText, macroPosition) {}
+
+        public override void ProcessVariables(List<ResultVariables> lVariables)
+        {
+            if (Parameters.Count == 2)
+            {
+                // Only a parameter count of exactly two is read; otherwise output stays null and
+                // Output returns an empty string. Duplicate variable names make SingleOrDefault
+                // throw.
+                output = lVariables.SingleOrDefault(c => c.VariableName == Parameters[1])?.Result;
+            }
+        }
+
+        public override string Output()
+        {
+            return output ?? string.Empty;
+        }
+
+        public override bool Valid()
+        {
+            return Parameters.Count == 2;
+        }
+    }
+}
