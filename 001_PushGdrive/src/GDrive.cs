@@ -593,6 +593,21 @@ namespace PushGdrive
             }
         }
 
+        /// <summary>
+        /// Mono has no drain for pipes and throws PlatformNotSupportedException; the lines still
+        /// arrive in order there, so the frame goes on without the wait.
+        /// </summary>
+        private static void WaitForPipeDrain()
+        {
+            try
+            {
+                _pipeClient.WaitForPipeDrain();
+            }
+            catch (PlatformNotSupportedException)
+            {
+            }
+        }
+
         private static void WriteToPipe(string msg, string msgType)
         {
             Console.WriteLine(msg);
@@ -612,13 +627,13 @@ namespace PushGdrive
                 _sw.WriteLine("<START>");
                 // Waiting for the drain after each line keeps the reader in step with the writer,
                 // so one frame cannot merge with the next before the other side has read it.
-                _pipeClient.WaitForPipeDrain();
+                WaitForPipeDrain();
                 // Each message is framed as <START>, then the type tag glued directly in front of
                 // the text, then <END>. The reader splits the tag from the text by position, so
                 // the tag must come first with no separator. An empty type sends the bare text,
                 // which is how "<ENDE>" is sent as a plain line.
                 _sw.WriteLine(msgType + msg);
-                _pipeClient.WaitForPipeDrain();
+                WaitForPipeDrain();
                 _sw.WriteLine("<END>");
             }
             catch (Exception ex)
