@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Globalization;
 using System.IO;
 using System.IO.Pipes;
@@ -27,6 +28,8 @@ namespace PushGdrive
 
         static string ApplicationName = "PushGdrive";
         static string[] Scopes = { DriveService.Scope.Drive };
+        // The setting BaseUri in the helper's config file; empty keeps the library's default.
+        static string BaseUri = String.IsNullOrEmpty(ConfigurationManager.AppSettings["BaseUri"]) ? null : ConfigurationManager.AppSettings["BaseUri"];
 
 
         [DllImport("kernel32", SetLastError = true)]
@@ -75,6 +78,7 @@ namespace PushGdrive
                     {
                         HttpClientInitializer = credential,
                         ApplicationName = ApplicationName,
+                        BaseUri = BaseUri,
                     });
 
                     File fileMetaData = new File();
@@ -163,6 +167,7 @@ namespace PushGdrive
                 {
                     HttpClientInitializer = credential,
                     ApplicationName = ApplicationName,
+                    BaseUri = BaseUri,
                 });
 
                 var request = service.Files.Get(fileId);
@@ -216,6 +221,7 @@ namespace PushGdrive
                 {
                     HttpClientInitializer = credential,
                     ApplicationName = ApplicationName,
+                    BaseUri = BaseUri,
                 });
                 var files = new List<Google.Apis.Drive.v3.Data.File>();
                 string pageToken = null;
@@ -296,6 +302,7 @@ namespace PushGdrive
                 {
                     HttpClientInitializer = credential,
                     ApplicationName = ApplicationName,
+                    BaseUri = BaseUri,
                 });
                 string pageToken = null;
                 // pageToken is never set, so the loop body runs exactly once.
@@ -366,6 +373,7 @@ namespace PushGdrive
                 {
                     HttpClientInitializer = credential,
                     ApplicationName = ApplicationName,
+                    BaseUri = BaseUri,
                 });
 
                 var request = service.Files.Get(fileID);
@@ -374,7 +382,10 @@ namespace PushGdrive
 
                     // The whole file is buffered in memory before it is written. DownloadPfad must
                     // be set, or WriteAllBytes throws and the catch reports <ERROR>.
-                    request.Download(memoryStream); 
+                    // Download reports a failure, such as an unknown id, through its progress rather
+                    // than by throwing; it is thrown here so the target is not overwritten.
+                    var progress = request.DownloadWithStatus(memoryStream);
+                    if (progress.Exception != null) throw progress.Exception;
                     var content = memoryStream.ToArray();
                     System.IO.File.WriteAllBytes(DownloadPfad, content);
                 }
@@ -411,6 +422,7 @@ namespace PushGdrive
                     {
                         HttpClientInitializer = credential,
                         ApplicationName = ApplicationName,
+                        BaseUri = BaseUri,
                     });
                     var files = new List<Google.Apis.Drive.v3.Data.File>();
                     string pageToken = null;
@@ -478,6 +490,7 @@ namespace PushGdrive
                 {
                     HttpClientInitializer = credential,
                     ApplicationName = ApplicationName,
+                    BaseUri = BaseUri,
                 });
 
                 var fileMetaData = new File();
