@@ -6,6 +6,7 @@ using System.IO.Pipes;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using NLog;
+using PushGdrive;
 using Textbausteine.Forms;
 
 namespace Textbausteine.Klassen

@@ -6,6 +6,10 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Textbausteine.Klassen.MacroBasic;
 using Textbausteine.Klassen.MacroV1;
+// These placeholders read the same in the #Name:...# form, so V1 uses the V2 classes.
+using InputBoxMacro = Textbausteine.Klassen.MacroV2.InputBoxMacro;
+using InputFormMacro = Textbausteine.Klassen.MacroV2.InputFormMacro;
+using InsertBausteinMacro = Textbausteine.Klassen.MacroV2.InsertBausteinMacro;
 
 namespace Textbausteine.Klassen
 {

@@ -175,8 +175,15 @@ namespace Textbausteine.Klassen
             UpdateModelFromTreeView(treeView, htTbsZusatzInfo);
             XmlDocument resultXmlDocumentObject = new XmlDocumentSerial();
 
-            resultXmlDocumentObject.AppendChild(_xmlDocument.CreateElement("ROOT"));
+            // Both documents are brought to the bare <ROOT>...</ROOT> form that the string
+            // splicing below expects: the current model, and the Baustein elements of the file.
+            _tbsModel.UpdateArrayForSerialization();
+            var modelXmlDocument = new XmlDocument();
+            using (var writer = modelXmlDocument.CreateNavigator().AppendChild())
+                new XmlSerializer(typeof(TbsModel)).Serialize(writer, _tbsModel);
+            resultXmlDocumentObject.LoadXml(HoleRootXml(modelXmlDocument, "*"));
             importXmlDocument.Load(path);
+            importXmlDocument.LoadXml(HoleRootXml(importXmlDocument, "Baustein"));
             XMLDokumentGUIDErneuern(importXmlDocument);
             if (treeView.SelectedNode == null) resultXmlDocument.LoadXml(resultXmlDocumentObject.InnerXml.Substring(0, resultXmlDocumentObject.InnerXml.Length - 7) + importXmlDocument.InnerXml.Substring(6, importXmlDocument.InnerXml.Length - 13) + "</ROOT>");
             else
@@ -188,6 +195,7 @@ namespace Textbausteine.Klassen
                 else
                     resultXmlDocument.LoadXml(resultXmlDocumentObject.InnerXml.Substring(0, BeginnEinzufuegenderKnoten) + importXmlDocument.InnerXml.Substring(6, importXmlDocument.InnerXml.Length - 13) + resultXmlDocumentObject.InnerXml.Substring(BeginnEinzufuegenderKnoten));
             }
+            _tbsModel = (TbsModel)new XmlSerializer(typeof(TbsModel)).Deserialize(new XmlNodeReader(resultXmlDocument));
             ModelToTreeView(treeView, htTbsZusatzInfo);
             return true;
         }
@@ -365,6 +373,11 @@ namespace Textbausteine.Klassen
             {
                 File.Delete(s);
             }
+        }
+
+        private static string HoleRootXml(XmlDocument xmlDocument, string xpath)
+        {
+            return "<ROOT>" + string.Concat(xmlDocument.DocumentElement.SelectNodes(xpath).Cast<XmlNode>().Select(n => n.OuterXml)) + "</ROOT>";
         }
 
         private static string PWBox(string prompt, string title, string defaultValue)
