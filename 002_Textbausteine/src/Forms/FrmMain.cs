@@ -23,6 +23,9 @@ namespace Textbausteine.Forms
         private readonly RichTextBox _text = new RichTextBox { Dock = DockStyle.Fill, AcceptsTab = true };
         private readonly NotifyIcon _notifyIcon = new NotifyIcon { Text = "Textbausteine" };
         private KnotenZusatzInfo _angezeigt;
+        private IntPtr _naechsterClipViewer;
+        private const int WM_DRAWCLIPBOARD = 0x308;
+        private const int WM_CHANGECBCHAIN = 0x30D;
 
         public FrmMain(string[] dateien)
         {
@@ -110,6 +113,8 @@ namespace Textbausteine.Forms
             Historie.SpeicherInSettings();
             V.MEinstellungen.SetzeEinstell(Einstellung.DateienGeoeffnet, string.Join(";", Instance._tabs.Select(t => t.Pfad)));
             Instance._notifyIcon.Visible = false;
+            if (V.MEinstellungen.HoleEinstell<bool>(Einstellung.ClipVerwenden))
+                ClipBoardViewer.ChangeClipboardChain(Instance.Handle, Instance._naechsterClipViewer);
             Application.Exit();
         }
 
@@ -132,6 +137,11 @@ namespace Textbausteine.Forms
             mvModel.ModelToTreeView(tbsModel, tab.TreeView, tab.HtTbsZusatzInfo);
             mvModel.UpdateModelFromTreeView(tab.TreeView, tab.HtTbsZusatzInfo);
             tab.TreeView.AfterSelect += (s, e) => ZeigeText(e.Node);
+            tab.TreeView.NodeMouseClick += (s, e) =>
+            {
+                if (e.Button == MouseButtons.Right && e.Node.Nodes.Count > 0)
+                    new KontextMenueTbs(mvModel.HoleBausteinAusGuid(e.Node.Tag.ToString())).Show(tab.TreeView, e.Location);
+            };
             tab.TabPage.Controls.Add(tab.TreeView);
             _tabs.Add(tab);
             _tabControl.TabPages.Add(tab.TabPage);
@@ -270,6 +280,35 @@ namespace Textbausteine.Forms
             _tabControl.TabPages.Remove(tab.TabPage);
             NummeriereTabs();
             ZeigeText(AktuellerTab?.TreeView.SelectedNode);
+        }
+
+        /// <summary>
+        /// With ClipVerwenden the window joins the clipboard viewer chain, so that each new
+        /// clipboard text reaches the clipboard list.
+        /// </summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (V.MEinstellungen.HoleEinstell<bool>(Einstellung.ClipVerwenden))
+                _naechsterClipViewer = ClipBoardViewer.SetClipboardViewer(Handle);
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            switch (m.Msg)
+            {
+                case WM_DRAWCLIPBOARD:
+                    if (Clipboard.ContainsText()) ClipBoardViewer.AddEintrag(Clipboard.GetText());
+                    ClipBoardViewer.SendMessage(_naechsterClipViewer, m.Msg, m.WParam, m.LParam);
+                    break;
+                case WM_CHANGECBCHAIN:
+                    if (m.WParam == _naechsterClipViewer) _naechsterClipViewer = m.LParam;
+                    else ClipBoardViewer.SendMessage(_naechsterClipViewer, m.Msg, m.WParam, m.LParam);
+                    break;
+                default:
+                    base.WndProc(ref m);
+                    break;
+            }
         }
 
         /// <summary>

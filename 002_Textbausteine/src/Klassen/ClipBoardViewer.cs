@@ -13,7 +13,7 @@ namespace Textbausteine.Klassen
         [DllImport("user32.dll", SetLastError = false, CharSet = CharSet.Auto)]
         public static extern IntPtr SetClipboardViewer(IntPtr hWndNewViewer);
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
-        static extern bool ChangeClipboardChain(IntPtr hWndRemove, IntPtr hWndNewNext);
+        public static extern bool ChangeClipboardChain(IntPtr hWndRemove, IntPtr hWndNewNext);
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         public static extern int SendMessage(IntPtr hwnd, int wMsg, IntPtr wParam, IntPtr lParam);
         #endregion
@@ -77,7 +77,7 @@ namespace Textbausteine.Klassen
             }
             // Drops the trailing two-character line break; an empty text gives an empty
             // description instead of a negative length.
-            Description = descript.Substring(0, Math.Max(descript.Length - 2, 0));
+            Description = descript.Substring(0, Math.Max(descript.Length - Environment.NewLine.Length, 0));
         }
 
         public string DataText { get; set; }
