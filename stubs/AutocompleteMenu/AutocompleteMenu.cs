@@ -117,11 +117,13 @@ namespace Textbausteien.TP.AutocompleteMenuNS
                 _target = target;
                 _target.TextChanged += TextGeaendert;
                 _target.KeyDown += TasteGedrueckt;
+                var form = target.FindForm();
+                if (form != null) form.VisibleChanged += (s, e) => { if (!form.Visible) Verstecke(); };
             }
             Filtere(target.Text, forced);
             if (_liste.Items.Count == 0 || !target.IsHandleCreated || !target.Visible)
             {
-                _popup.Hide();
+                Verstecke();
                 return;
             }
             _popup.Location = target.PointToScreen(new Point(0, target.Height));
@@ -142,7 +144,7 @@ namespace Textbausteien.TP.AutocompleteMenuNS
             if (e.KeyCode == Keys.Down) index = Math.Min(index + 1, _liste.Items.Count - 1);
             else if (e.KeyCode == Keys.Up) index = Math.Max(index - 1, 0);
             else if (e.KeyCode == Keys.Enter && index >= 0) { Waehle(_liste.Items[index]); e.Handled = true; return; }
-            else if (e.KeyCode == Keys.Escape) { _popup.Hide(); return; }
+            else if (e.KeyCode == Keys.Escape) { Verstecke(); return; }
             else return;
             _liste.Items[index].Selected = true;
             _liste.EnsureVisible(index);
@@ -176,10 +178,16 @@ namespace Textbausteien.TP.AutocompleteMenuNS
             _toolTip.Show(item.ToolTipText ?? "", _liste, zeile.Bounds.Right, zeile.Bounds.Top);
         }
 
+        private void Verstecke()
+        {
+            _toolTip.Hide(_liste);
+            _popup.Hide();
+        }
+
         private void Waehle(ListViewItem zeile)
         {
             if (zeile == null) return;
-            _popup.Hide();
+            Verstecke();
             Selected?.Invoke(this, new SelectedEventArgs { Item = (MulticolumnAutocompleteItem)zeile.Tag });
         }
     }

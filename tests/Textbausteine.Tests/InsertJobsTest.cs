@@ -15,7 +15,7 @@ namespace Textbausteine.Tests
   <Baustein value=""Briefe"" guid=""10000000-0000-4000-8000-000000000001"" image=""2"">
     <Baustein value=""Kopf"" guid=""10000000-0000-4000-8000-000000000002""><beschreibung>Jahr {#Datum -Format=yyyy}{#Tab}{#Comment Notiz}{#InsertBaustein:Name}</beschreibung></Baustein>
   </Baustein>
-  <Baustein value=""Name"" guid=""10000000-0000-4000-8000-000000000003""><beschreibung>Erika</beschreibung></Baustein>
+  <Baustein value=""Name"" guid=""10000000-0000-4000-8000-000000000003"" autotext=""nam""><beschreibung>Erika</beschreibung></Baustein>
   <Baustein value=""NameRtf"" guid=""10000000-0000-4000-8000-000000000004"" rtfformat=""True""><beschreibung>" + TestUi.Rtf.Replace("&", "&amp;") + @"</beschreibung></Baustein>
   <Baustein value=""Zitate"" guid=""10000000-0000-4000-8000-000000000005"" image=""2"">
     <Baustein value=""Z1"" guid=""10000000-0000-4000-8000-000000000006""><beschreibung>Carpe diem</beschreibung></Baustein>

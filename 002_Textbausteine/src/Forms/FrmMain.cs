@@ -197,9 +197,10 @@ namespace Textbausteine.Forms
                 Eintrag("elementHoeherToolStripMenuItem", "Eine Ebene höher", () => Verschiebe(Bewegung.Hoeher)),
                 Eintrag("elementTieferToolStripMenuItem", "Eine Ebene tiefer", () => Verschiebe(Bewegung.Tiefer))
             });
+            var schnellsuche = Eintrag("schnellsucheToolStripMenuItem", "Schnellsuche", OeffneSchnellsuche);
             var hilfe = new ToolStripMenuItem("?");
             hilfe.DropDownItems.Add(Eintrag("infoToolStripMenuItem", "Info", EinblendenInfoFenster));
-            menu.Items.AddRange(new ToolStripItem[] { datei, bearbeiten, hilfe });
+            menu.Items.AddRange(new ToolStripItem[] { datei, bearbeiten, schnellsuche, hilfe });
             return menu;
         }
 
@@ -264,6 +265,16 @@ namespace Textbausteine.Forms
                     tab.MvModel.ImportXmlDateiInTreeView(tab.TreeView, tab.HtTbsZusatzInfo, dialog.FileName);
             }
             tab.MvModel.UpdateModelFromTreeView(tab.TreeView, tab.HtTbsZusatzInfo);
+        }
+
+        /// <summary>
+        /// Shows the quick search window; one at a time.
+        /// </summary>
+        public void OeffneSchnellsuche()
+        {
+            var uebersicht = Uebersicht.InstanceForm == null || Uebersicht.InstanceForm.IsDisposed ? new Uebersicht() : Uebersicht.InstanceForm;
+            uebersicht.Show();
+            uebersicht.Activate();
         }
 
         private void Verschiebe(Bewegung richtung)

@@ -1,0 +1,105 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Textbausteien.TP.AutocompleteMenuNS;
+using Textbausteine.Forms;
+using Textbausteine.Klassen;
+using Xunit;
+
+namespace Textbausteine.Tests
+{
+    public class QuickSearchTest
+    {
+        const string Name = "10000000-0000-4000-8000-000000000003";
+        const string Kopf = "10000000-0000-4000-8000-000000000002";
+        readonly Uebersicht _uebersicht;
+
+        public QuickSearchTest()
+        {
+            V.MEinstellungen.SetzeEinstell(Einstellung.AnzahlZW, 0);
+            V.MEinstellungen.SetzeEinstell(Einstellung.HistorieEintraege, Name);
+            var lang = new string('L', 250);
+            var frm = TestUi.Hauptfenster(TestUi.NeueDatei(InsertJobsTest.Platzhalter.Replace("<beschreibung>Carpe diem", "<beschreibung>" + lang)));
+            Uebersicht.InstanceForm?.Close();
+            frm.OeffneSchnellsuche();
+            _uebersicht = Uebersicht.InstanceForm;
+            Application.DoEvents();
+        }
+
+        T Feld<T>(string name) => (T)typeof(Uebersicht).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_uebersicht);
+        void Rufe(string name, params object[] args) => typeof(Uebersicht).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_uebersicht, args);
+        AutocompleteMenu Menue => Feld<AutocompleteMenu>("autocompleteMenu1");
+        TextBox Eingabe => Feld<TextBox>("tbEingabe");
+
+        MulticolumnAutocompleteItem[] Tippe(string text)
+        {
+            Eingabe.Text = text;
+            return Menue.Items;
+        }
+
+        [Fact]
+        public void TypingListsMatchingSnippetsByTextOrAutotextHistoryMarkedAndHoverShowsText()
+        {
+            var treffer = Tippe("er");
+            Assert.Contains(treffer, i => i.Text == Name && i.ImageIndex == 1);
+            Assert.Contains(treffer, i => i.Text == Kopf && i.ImageIndex == 0);
+            Assert.All(treffer, i => Assert.Contains(i.MenuTextByColumns, c => c.IndexOf("er", StringComparison.OrdinalIgnoreCase) >= 0));
+            Assert.Single(Tippe("ERIK"));
+            var lang = Tippe("LLLL").Single();
+            Rufe("autocompleteMenu1_Hovered", Menue, new HoveredEventArgs { Item = lang });
+            Assert.Equal(new string('L', 200), lang.ToolTipText);
+            Assert.StartsWith("Textbaustein: LLL", lang.ToolTipTitle);
+        }
+
+        [Fact]
+        public void PickSendsSnippetAddsHistoryHidesAndComesBackEmpty()
+        {
+            var kopf = Tippe("Jahr").Concat(Tippe("er")).First(i => i.Text == Kopf);
+            Rufe("autocompleteMenu1_Selected", Menue, new SelectedEventArgs { Item = kopf });
+            Assert.Equal("Jahr " + DateTime.Now.Year + "\tErika", Clipboard.GetText());
+            Assert.Equal(Kopf, Historie.HoleHistorieListe().First());
+            Assert.False(_uebersicht.Visible);
+            var uhr = Stopwatch.StartNew();
+            while (!_uebersicht.Visible && uhr.ElapsedMilliseconds < 5000) Application.DoEvents();
+            Assert.True(_uebersicht.Visible);
+            Assert.Equal("", Eingabe.Text);
+        }
+
+        [Fact]
+        public void AutotextAndLosInsertsThatSnippetOnlyOnAMatch()
+        {
+            Clipboard.SetText("vorher");
+            Eingabe.Text = "kein Autotext";
+            Feld<Button>("btnLos").PerformClick();
+            Assert.Equal("vorher", Clipboard.GetText());
+            Assert.True(_uebersicht.Visible);
+            Eingabe.Text = "nam";
+            Feld<Button>("btnLos").PerformClick();
+            Assert.Equal("Erika", Clipboard.GetText());
+            Assert.False(_uebersicht.Visible);
+        }
+
+        [Fact]
+        public void AllHistoryAndClipListTheirEntries()
+        {
+            ClipBoardViewer.AddEintrag("aus der Zwischenablage");
+            Feld<RadioButton>("rbClip").Checked = true;
+            Assert.Equal("aus der Zwischenablage", Menue.Items.First().MenuTextByColumns[0]);
+            Assert.All(Menue.Items, i => Assert.Equal(2, i.ImageIndex));
+            Historie.AddEintrag(Kopf);
+            Feld<RadioButton>("rbHistorie").Checked = true;
+            Assert.Equal(new[] { Kopf, Name }, Menue.Items.Select(i => i.Text));
+            Feld<RadioButton>("rbAlle").Checked = true;
+            Assert.Contains(Menue.Items, i => i.Text == "10000000-0000-4000-8000-000000000006");
+        }
+
+        [Fact]
+        public void CloseButtonClosesTheWindow()
+        {
+            Feld<Button>("btnClose").PerformClick();
+            Assert.True(_uebersicht.IsDisposed);
+        }
+    }
+}
