@@ -166,6 +166,7 @@ namespace Textbausteien.TP.AutocompleteMenuNS
                 _liste.Items.Add(new ListViewItem(item.MenuTextByColumns, item.ImageIndex) { Tag = item });
             _liste.EndUpdate();
             _hovered = null;
+            if (treffer.Count == 0) Verstecke();
         }
 
         private void Hover(ListViewItem zeile)

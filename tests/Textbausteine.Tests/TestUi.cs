@@ -80,7 +80,7 @@ namespace Textbausteine.Tests
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => !(f is FrmMain) && f.Visible).ToList())
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
                 {
                     titel.Add(form.Text);
                     antwort(form);

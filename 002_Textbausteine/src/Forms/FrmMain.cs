@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Textbausteine.Forms.InputDynV2;
 using Textbausteine.Klassen;
 using Textbausteine.KlassenUI;
 using Textbausteine.Model;
@@ -38,6 +39,10 @@ namespace Textbausteine.Forms
             Controls.Add(split);
             split.SplitterDistance = 260;
             Controls.Add(ErstelleMenue());
+            _text.ContextMenuStrip = new ContextMenuStrip { Name = "contextMenuStripEditor" };
+            _text.ContextMenuStrip.Items.Add(Eintrag("platzhalterBearbeitenToolStripMenuItem", "Platzhalter bearbeiten...", BearbeitePlatzhalter));
+            _text.ContextMenuStrip.Items.Add(Eintrag("platzhalterPruefenToolStripMenuItem", "Platzhalter prüfen",
+                () => MessageBox.Show(this, PruefePlatzhalter(), "Platzhalter prüfen")));
             _tabControl.SelectedIndexChanged += (s, e) => ZeigeText(AktuellerTab?.TreeView.SelectedNode);
             _text.TextChanged += (s, e) =>
             {
@@ -163,6 +168,47 @@ namespace Textbausteine.Forms
             if (kzi != null && kzi.RtfFormat) _text.Rtf = kzi.Beschreibung;
             else _text.Text = kzi?.Beschreibung ?? "";
             _angezeigt = kzi;
+        }
+
+        /// <summary>
+        /// Opens the placeholder editor for the placeholder at the cursor (if it has one) and
+        /// writes its result back in place; Cancel leaves the text as it was.
+        /// </summary>
+        public void BearbeitePlatzhalter()
+        {
+            if (_angezeigt == null) return;
+            var makros = new MakroManagerV2().BulidAllMarcosFromText(AngezeigterText(), out var falsche);
+            var cursor = _text.SelectionStart + 1;
+            var makro = makros.Concat(falsche).FirstOrDefault(m => m.HasEditorForm && cursor >= m.MacroPosition && cursor <= m.MacroPosition + m.MacroText.Length + 3);
+            if (makro == null) return;
+            using (var editor = new MacroEditor())
+            {
+                editor.InitEditor(makro);
+                editor.ShowDialog(this);
+                if (editor.EditorResult == null) return;
+                _text.Select(makro.MacroPosition - 1, makro.MacroText.Length + 3);
+                _text.SelectedText = "{#" + editor.EditorResult.ToMacroText(makro.MacroType) + "}";
+            }
+        }
+
+        /// <summary>
+        /// The unknown and invalid placeholders of the shown text, one a line with position.
+        /// </summary>
+        public string PruefePlatzhalter()
+        {
+            if (_angezeigt == null) return "";
+            new MakroManagerV2().BulidAllMarcosFromText(AngezeigterText(), out var falsche);
+            return falsche.Any()
+                ? string.Join(Environment.NewLine, falsche.OrderBy(m => m.MacroPosition).Select(m => "Position " + m.MacroPosition + ": {#" + m.MacroText + "}"))
+                : "Alle Platzhalter sind in Ordnung.";
+        }
+
+        /// <summary>
+        /// The shown text, so that placeholder positions are those of the text box.
+        /// </summary>
+        private IncludeRequest AngezeigterText()
+        {
+            return new IncludeRequest { Text = _angezeigt.RtfFormat ? _text.Rtf : _text.Text, FormatRTF = _angezeigt.RtfFormat };
         }
 
         private void NummeriereTabs()
