@@ -232,6 +232,7 @@ namespace Textbausteine.Forms
                 Eintrag("speichernAlsToolStripMenuItem", "Speichern unter...", () => Speichern(true)),
                 Eintrag("kennwortToolStripMenuItem", "Kennwort...", Kennwort),
                 Eintrag("importBoxToolStripMenuItem", "Importieren...", Importieren),
+                Eintrag("cloudToolStripMenuItem", "Cloud...", OeffneCloud),
                 Eintrag("schliessenToolStripMenuItem", "Schließen", Schliessen),
                 Eintrag("beendenToolStripMenuItem", "Beenden", () => BeendeAnwendung(this))
             });
@@ -311,6 +312,20 @@ namespace Textbausteine.Forms
                     tab.MvModel.ImportXmlDateiInTreeView(tab.TreeView, tab.HtTbsZusatzInfo, dialog.FileName);
             }
             tab.MvModel.UpdateModelFromTreeView(tab.TreeView, tab.HtTbsZusatzInfo);
+        }
+
+        /// <summary>
+        /// The cloud dialog for the current file, when the helper lies in AddIns/GDrive.
+        /// </summary>
+        public void OeffneCloud()
+        {
+            var tab = AktuellerTab;
+            if (tab == null || !GDrive.IsGDriveAvaible()) return;
+            GDrive.Datei = tab.Pfad;
+            GDrive.AnwendungsId = V.MEinstellungen.HoleEinstell<string>(Einstellung.GDrive);
+            GDrive.AnwendungsKw = V.MEinstellungen.HoleEinstell<string>(Einstellung.GDriveKW);
+            using (var dialog = new ShowGDriveMessage(tab.Pfad))
+                dialog.ShowDialog(this);
         }
 
         /// <summary>
