@@ -57,16 +57,19 @@ namespace Textbausteine.Tests
                 + "{#InsertVariable:$Name}/{#InsertVariable:$Tag}/{#InsertVariable:$Ok}/{#InsertVariable:$Anrede}/"
                 + "{#Wenn $Anrede==Frau #Dann 'Liebe' #Sonst 'Lieber'}";
             string ergebnis = null;
-            var dialoge = TestUi.MitDialogen(() => ergebnis = Expand(text).Text, f => f.AcceptButton.PerformClick());
+            var dialoge = TestUi.MitDialogen(() => ergebnis = Expand(text).Text, f =>
+            {
+                Assert.IsType<InputboxDyn>(f);
+                f.AcceptButton.PerformClick();
+            });
             Assert.Equal("Max/2026-01-02/wahr/Herr/Lieber", ergebnis);
-            Assert.IsType<InputboxDyn>(Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is InputboxDyn) ?? new InputboxDyn());
             Assert.Single(dialoge.Distinct());
 
             TestUi.MitDialogen(() => ergebnis = Expand(text).Text, f =>
             {
                 var alle = f.Controls[0].Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).ToList();
                 alle.OfType<RadioButton>().Single(r => (string)r.Tag == "Frau").Checked = true;
-                alle.OfType<CheckBox>().Single(c => !(c is RadioButton)).Checked = false;
+                alle.OfType<CheckBox>().Single().Checked = false;
                 alle.OfType<TextBox>().Single().Text = "Eva";
                 f.AcceptButton.PerformClick();
             });

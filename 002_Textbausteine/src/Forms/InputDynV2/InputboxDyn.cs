@@ -16,15 +16,13 @@ namespace Textbausteine.Forms.InputDynV2
     public class InputboxDyn : Form
     {
         private readonly FlowLayoutPanel _panel = new FlowLayoutPanel
-            { FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoSize = true, Dock = DockStyle.Fill, Padding = new Padding(10) };
+            { FlowDirection = FlowDirection.TopDown, WrapContents = false, Dock = DockStyle.Fill, Padding = new Padding(10) };
         private readonly List<Func<string>> _leser = new List<Func<string>>();
         private List<ResultVariables> _variablen = new List<ResultVariables>();
 
         public InputboxDyn()
         {
             Text = "Eingabe";
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
             FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterScreen;
             MinimizeBox = MaximizeBox = false;
@@ -81,6 +79,7 @@ namespace Textbausteine.Forms.InputDynV2
             ok.Click += (s, e) => UebernehmeWerte();
             _panel.Controls.Add(ok);
             AcceptButton = ok;
+            ClientSize = _panel.GetPreferredSize(Size.Empty) + new Size(10, 20);
         }
 
         /// <summary>
