@@ -92,7 +92,6 @@ namespace Textbausteine.Tests
             var import = TestUi.NeueDatei(TestUi.Beispiel.Replace("Briefe", "Import").Replace("Formatiert", "Neu"));
             frm.CurrentMvModel.ImportXmlDateiInTreeView(tv, TestUi.Tabelle(tv), import);
             Assert.Equal(BeispielTitel.Concat(new[] { "Import", " Anrede", " Gruss", "Neu" }), TestUi.Titel(tv.Nodes));
-            Assert.Equal(8, TestUi.Titel(tv.Nodes).Select((t, i) => i).Count());
             Assert.Equal(8, tv.Nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(n.Nodes.Cast<TreeNode>())).Select(n => n.Tag).Distinct().Count());
             Assert.Equal("Mit freundlichen Grüßen", ((KnotenZusatzInfo)TestUi.Tabelle(tv)[tv.Nodes[2].Nodes[1].Tag]).Beschreibung);
 

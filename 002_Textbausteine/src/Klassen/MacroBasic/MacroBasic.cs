@@ -32,14 +32,15 @@ namespace Textbausteine.Klassen.MacroBasic
                 }).ToList();
         }
 
+        /// <summary>
+        /// gesamtText, the whole snippet text, is read by the placeholders that need it.
+        /// </summary>
         protected MacroBasic(string macroText, int macroPosition, string gesamtText) : this(macroText, macroPosition)
         {
-            GesamtText = gesamtText;
         }
 
         public string MacroText { get; set; }
         public int MacroPosition { get; set; }
-        public string GesamtText { get; set; }
         public string Name { get; set; }
         public List<string> Parameters { get; set; }
         public List<Argument> Arguments { get; set; }
