@@ -101,23 +101,37 @@ namespace Textbausteine.Tests
         }
 
         [Fact]
-        public void MovesUpDownHigherAndDeeper()
+        public void MovesUpDownHigherAndDeeperKeepEverySnippetInTreeAndFile()
         {
-            var frm = TestUi.Hauptfenster(TestUi.NeueDatei(TestUi.Beispiel));
+            var datei = TestUi.NeueDatei(TestUi.Beispiel.Replace("</ROOT>",
+                @"<Baustein value=""Delta"" guid=""00000000-0000-4000-8000-000000000005"" /><Baustein value=""Epsilon"" guid=""00000000-0000-4000-8000-000000000006"" /></ROOT>"));
+            var frm = TestUi.Hauptfenster(datei);
+            frm.Show();
             var tv = TestUi.Baum(frm);
-            void Verschiebe(string titel, Bewegung richtung) =>
-                frm.CurrentMvModel.VerschiebeNodeImTreeview(tv, TestUi.Tabelle(tv), TestUi.Knoten(tv, titel), richtung);
+            void Verschiebe(string titel, string eintrag)
+            {
+                tv.SelectedNode = TestUi.Knoten(tv, titel);
+                Menue(frm, eintrag).PerformClick();
+            }
 
-            Verschiebe("Gruss", Bewegung.Oben);
-            Assert.Equal(new[] { "Briefe", " Gruss", " Anrede", "Formatiert" }, TestUi.Titel(tv.Nodes));
-            Verschiebe("Gruss", Bewegung.Unten);
-            Assert.Equal(BeispielTitel, TestUi.Titel(tv.Nodes));
-            Verschiebe("Gruss", Bewegung.Hoeher);
-            Assert.Equal(new[] { "Gruss", "Briefe", " Anrede", "Formatiert" }, TestUi.Titel(tv.Nodes));
-            Verschiebe("Formatiert", Bewegung.Tiefer);
-            Assert.Equal(new[] { "Gruss", "Briefe", " Formatiert", " Anrede" }, TestUi.Titel(tv.Nodes));
-            Verschiebe("Gruss", Bewegung.Oben);
-            Assert.Equal(new[] { "Gruss", "Briefe", " Formatiert", " Anrede" }, TestUi.Titel(tv.Nodes));
+            Verschiebe("Gruss", "elementNachObenToolStripMenuItem");
+            Assert.Equal(new[] { "Briefe", " Gruss", " Anrede", "Formatiert", "Delta", "Epsilon" }, TestUi.Titel(tv.Nodes));
+            Verschiebe("Gruss", "elementNachUntenToolStripMenuItem");
+            Assert.Equal(BeispielTitel.Concat(new[] { "Delta", "Epsilon" }), TestUi.Titel(tv.Nodes));
+            Verschiebe("Gruss", "elementHoeherToolStripMenuItem");
+            Assert.Equal(new[] { "Gruss", "Briefe", " Anrede", "Formatiert", "Delta", "Epsilon" }, TestUi.Titel(tv.Nodes));
+            Verschiebe("Delta", "elementNachUntenToolStripMenuItem");
+            Assert.Equal(new[] { "Gruss", "Briefe", " Anrede", "Formatiert", "Epsilon", "Delta" }, TestUi.Titel(tv.Nodes));
+            Verschiebe("Epsilon", "elementNachObenToolStripMenuItem");
+            Assert.Equal(new[] { "Gruss", "Briefe", " Anrede", "Epsilon", "Formatiert", "Delta" }, TestUi.Titel(tv.Nodes));
+            Verschiebe("Formatiert", "elementTieferToolStripMenuItem");
+            Assert.Equal(new[] { "Gruss", "Briefe", " Anrede", "Epsilon", " Formatiert", "Delta" }, TestUi.Titel(tv.Nodes));
+            Verschiebe("Gruss", "elementNachObenToolStripMenuItem");
+            Assert.Equal(new[] { "Gruss", "Briefe", " Anrede", "Epsilon", " Formatiert", "Delta" }, TestUi.Titel(tv.Nodes));
+
+            Menue(frm, "speichernToolStripMenuItem").PerformClick();
+            Assert.True(frm.OeffneDatei(datei));
+            Assert.Equal(TestUi.Titel(tv.Nodes), TestUi.Titel(TestUi.Baum(frm).Nodes));
         }
 
         [Fact]

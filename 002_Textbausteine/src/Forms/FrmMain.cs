@@ -24,6 +24,7 @@ namespace Textbausteine.Forms
         private readonly RichTextBox _text = new RichTextBox { Dock = DockStyle.Fill, AcceptsTab = true };
         private readonly NotifyIcon _notifyIcon = new NotifyIcon { Text = "Textbausteine" };
         private KnotenZusatzInfo _angezeigt;
+        private bool _verschiebt;
         private IntPtr _naechsterClipViewer;
         private const int WM_DRAWCLIPBOARD = 0x308;
         private const int WM_CHANGECBCHAIN = 0x30D;
@@ -157,12 +158,13 @@ namespace Textbausteine.Forms
 
         /// <summary>
         /// Shows the node's text (RTF when it is RTF); edits go back into its KnotenZusatzInfo.
-        /// The model is brought up to date with the tree whenever the selection changes.
+        /// The model is brought up to date with the tree whenever the selection changes, but not
+        /// while a move rebuilds the tree from the model.
         /// </summary>
         private void ZeigeText(TreeNode node)
         {
             var tab = AktuellerTab;
-            tab?.MvModel.UpdateModelFromTreeView(tab.TreeView, tab.HtTbsZusatzInfo);
+            if (!_verschiebt) tab?.MvModel.UpdateModelFromTreeView(tab.TreeView, tab.HtTbsZusatzInfo);
             _angezeigt = null;
             var kzi = node?.Tag == null ? null : tab?.HtTbsZusatzInfo[node.Tag] as KnotenZusatzInfo;
             if (kzi != null && kzi.RtfFormat) _text.Rtf = kzi.Beschreibung;
@@ -341,7 +343,9 @@ namespace Textbausteine.Forms
         private void Verschiebe(Bewegung richtung)
         {
             var tab = AktuellerTab;
-            tab?.MvModel.VerschiebeNodeImTreeview(tab.TreeView, tab.HtTbsZusatzInfo, tab.TreeView.SelectedNode, richtung);
+            _verschiebt = true;
+            try { tab?.MvModel.VerschiebeNodeImTreeview(tab.TreeView, tab.HtTbsZusatzInfo, tab.TreeView.SelectedNode, richtung); }
+            finally { _verschiebt = false; }
         }
 
         private void Schliessen()
