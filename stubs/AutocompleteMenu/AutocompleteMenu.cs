@@ -86,10 +86,10 @@ namespace Textbausteien.TP.AutocompleteMenuNS
         public int MinFragmentLength { get; set; } = 2;
         public SearchType SearchTyp { get; set; }
 
-        /// <summary>The items shown now: those that match the text of the target box.</summary>
+        /// <summary>All items, as they were set; the drop-down shows those that match the text of the target box.</summary>
         public MulticolumnAutocompleteItem[] Items
         {
-            get => _liste.Items.Cast<ListViewItem>().Select(i => (MulticolumnAutocompleteItem)i.Tag).ToArray();
+            get => _items.ToArray();
             set => SetAutocompleteItems(value ?? new MulticolumnAutocompleteItem[0]);
         }
 

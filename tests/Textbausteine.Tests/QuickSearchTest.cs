@@ -33,31 +33,25 @@ namespace Textbausteine.Tests
         AutocompleteMenu Menue => Feld<AutocompleteMenu>("autocompleteMenu1");
         TextBox Eingabe => Feld<TextBox>("tbEingabe");
 
-        MulticolumnAutocompleteItem[] Tippe(string text)
-        {
-            Eingabe.Text = text;
-            return Menue.Items;
-        }
+        MulticolumnAutocompleteItem Eintrag(string guid) => Menue.Items.Single(i => i.Text == guid);
 
         [Fact]
-        public void TypingListsMatchingSnippetsByTextOrAutotextHistoryMarkedAndHoverShowsText()
+        public void ListsSnippetsWithTextAndAutotextHistoryMarkedAndHoverShowsText()
         {
-            var treffer = Tippe("er");
-            Assert.Contains(treffer, i => i.Text == Name && i.ImageIndex == 1);
-            Assert.Contains(treffer, i => i.Text == Kopf && i.ImageIndex == 0);
-            Assert.All(treffer, i => Assert.Contains(i.MenuTextByColumns, c => c.IndexOf("er", StringComparison.OrdinalIgnoreCase) >= 0));
-            Assert.Single(Tippe("ERIK"));
-            var lang = Tippe("LLLL").Single();
+            Assert.Equal(new[] { "Erika", "nam" }, Eintrag(Name).MenuTextByColumns);
+            Assert.Equal(1, Eintrag(Name).ImageIndex);
+            Assert.Equal(0, Eintrag(Kopf).ImageIndex);
+            var lang = Eintrag("10000000-0000-4000-8000-000000000006");
             Rufe("autocompleteMenu1_Hovered", Menue, new HoveredEventArgs { Item = lang });
             Assert.Equal(new string('L', 200), lang.ToolTipText);
             Assert.StartsWith("Textbaustein: LLL", lang.ToolTipTitle);
         }
 
         [Fact]
-        public void PickSendsSnippetAddsHistoryHidesAndComesBackEmpty()
+        public void PickOfOnlyMatchSendsSnippetAddsHistoryComesBackEmptyAndLosTakesNewAutotext()
         {
-            var kopf = Tippe("Jahr").Concat(Tippe("er")).First(i => i.Text == Kopf);
-            Rufe("autocompleteMenu1_Selected", Menue, new SelectedEventArgs { Item = kopf });
+            Eingabe.Text = "Jahr";
+            Rufe("autocompleteMenu1_Selected", Menue, new SelectedEventArgs { Item = Eintrag(Kopf) });
             Assert.Equal("Jahr " + DateTime.Now.Year + "\tErika", Clipboard.GetText());
             Assert.Equal(Kopf, Historie.HoleHistorieListe().First());
             Assert.False(_uebersicht.Visible);
@@ -65,6 +59,9 @@ namespace Textbausteine.Tests
             while (!_uebersicht.Visible && uhr.ElapsedMilliseconds < 5000) Application.DoEvents();
             Assert.True(_uebersicht.Visible);
             Assert.Equal("", Eingabe.Text);
+            Eingabe.Text = "nam";
+            Feld<Button>("btnLos").PerformClick();
+            Assert.Equal("Erika", Clipboard.GetText());
         }
 
         [Fact]

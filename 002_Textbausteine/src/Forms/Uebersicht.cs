@@ -183,6 +183,7 @@ namespace Textbausteine.Forms
       {
         InstanceForm.Visible = true;
         InstanceForm.tbEingabe.Text = string.Empty;
+        InstanceForm.tbEingabe.Tag = null;
       }));
     }
     protected override CreateParams CreateParams
