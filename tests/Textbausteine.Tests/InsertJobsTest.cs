@@ -113,5 +113,12 @@ namespace Textbausteine.Tests
             gruppe.Items[0].PerformClick();
             Assert.Equal("Carpe diem", Clipboard.GetText());
         }
+
+        [Fact]
+        public void TypedTextEscapesBothBracesForSendKeys()
+        {
+            Assert.Equal("a{{}#Foo{}}b", "a{#Foo}b".ToSendString());
+            Assert.Equal("x{}}", "x}".ToSendString());
+        }
     }
 }

@@ -389,6 +389,7 @@ namespace Textbausteine.Forms
 
         /// <summary>
         /// Closing the window only hides it; the program stays in the tray until "Beenden".
+        /// When the program ends, the tray icon goes too (Mono's shutdown can hang on a shown one).
         /// </summary>
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
@@ -397,6 +398,7 @@ namespace Textbausteine.Forms
                 e.Cancel = true;
                 Hide();
             }
+            else _notifyIcon.Visible = false;
             base.OnFormClosing(e);
         }
     }

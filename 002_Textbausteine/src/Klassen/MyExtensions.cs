@@ -21,11 +21,7 @@ namespace Textbausteine.Klassen
 
         public static string ToSendString(this string text)
         {
-            // Only one brace kind is escaped: when the text contains "{", any "}" is left as it
-            // is.
-            return text.Contains("{")
-                ? text.Replace("{", "{{}")
-                : text.Replace("}", "{}}");
+            return string.Concat(text.Select(c => c == '{' ? "{{}" : c == '}' ? "{}}" : c.ToString()));
         }
 
         public static bool IsDate(this string text)
