@@ -28,6 +28,7 @@ namespace Textbausteine.Tests
         static FrmMain Start()
         {
             V.MEinstellungen.SetzeEinstell(Einstellung.AnzahlZW, 0);
+            V.MEinstellungen.SetzeEinstell(Einstellung.HistorieEintraege, "");
             return TestUi.Hauptfenster(TestUi.NeueDatei(Platzhalter));
         }
 
