@@ -35,7 +35,7 @@ namespace Textbausteine.Tests
         }
 
         [Fact]
-        public void PasswordFileOpensWithItsPasswordOnly()
+        public void PasswordFileAsksWithTheInputBoxDialogAndOpensWithItsPasswordOnly()
         {
             var frm = TestUi.Hauptfenster(TestUi.NeueDatei(TestUi.Beispiel));
             var tv = TestUi.Baum(frm);
@@ -43,31 +43,19 @@ namespace Textbausteine.Tests
             frm.CurrentMvModel.SpeicherInDatei(tv, TestUi.Tabelle(tv), ziel, "geheim");
             Assert.Equal(V.PrefixPw, File.ReadAllBytes(ziel).Take(V.PrefixPw.Length));
 
-            var richtig = "geheim";
-            var model = new MvModel(new InputBoxDialog(), frm).LadeDateiInModel(ziel, ref richtig);
-            Assert.True(model.TbsFileInfo.Kennwort);
-            Assert.Equal(new[] { "Briefe", "Formatiert" }, model.BausteinArray.Select(b => b.value));
-
-            var falsch = "falsch";
-            var dialoge = TestUi.MitDialogen(() => Assert.Null(new MvModel(new InputBoxDialog(), frm).LadeDateiInModel(ziel, ref falsch)),
-                f => f.Close());
-            Assert.Contains("Fehler", dialoge);
-        }
-
-        [Fact]
-        public void PasswordIsAskedWithTheInputBoxDialog()
-        {
-            var frm = TestUi.Hauptfenster(TestUi.NeueDatei(TestUi.Beispiel));
-            var tv = TestUi.Baum(frm);
-            var ziel = Path.Combine(TestUi.Ordner(), "geheim.tbs");
-            frm.CurrentMvModel.SpeicherInDatei(tv, TestUi.Tabelle(tv), ziel, "geheim");
-            var dialoge = TestUi.MitDialogen(() => Assert.True(frm.OeffneDatei(ziel)), f =>
+            var kennwort = "falsch";
+            void Antworte(Form f)
             {
-                f.Controls.OfType<TextBox>().Single().Text = "geheim";
+                var eingabe = f.Controls.OfType<TextBox>().SingleOrDefault();
+                if (eingabe == null) { f.Close(); return; }
+                eingabe.Text = kennwort;
                 f.AcceptButton.PerformClick();
-            });
-            Assert.Equal(new[] { "Eingabe" }, dialoge.Distinct());
+            }
+            Assert.Contains("Fehler", TestUi.MitDialogen(() => Assert.False(frm.OeffneDatei(ziel)), Antworte));
+            kennwort = "geheim";
+            Assert.Equal(new[] { "Eingabe" }, TestUi.MitDialogen(() => Assert.True(frm.OeffneDatei(ziel)), Antworte).Distinct());
             Assert.Equal(BeispielTitel, TestUi.Titel(TestUi.Baum(frm).Nodes));
+            Assert.True(((TreeViewProperty)TestUi.Baum(frm).Tag).TBSFileInfo.Kennwort);
         }
 
         [Fact]
