@@ -127,9 +127,9 @@ namespace PushGdrive
                      var request = service.Files.Update(fileMetaData, DateiID, stream,"text/plain");
                         WriteToPipe("Beginn hochladen (update): " + DateTime.Now, "<INFO>");
                     // Upload() reports failure through its returned progress rather than by
-                    // throwing, so a failed upload can still be followed by <RESULT> with the old
-                    // ID.
-                    request.Upload();
+                    // throwing; it is thrown here so no <RESULT> with the old ID follows.
+                    var progress = request.Upload();
+                    if (progress.Exception != null) throw progress.Exception;
                         WriteToPipe("Ende hochladen: " + DateTime.Now, "<INFO>");
                         WriteToPipe("LastUpload: " + ChangeTime, "<INFO>");
 
@@ -141,11 +141,13 @@ namespace PushGdrive
                 {
                     _log.Error("Google Fehler in GDrive: " + gex);
                     WriteToPipe("Google Fehler in GDrive: " + gex, "<ERROR>");
+                    WriteToPipe("<ENDE>", "");
                 }
                 catch (Exception ex)
                 {
                     _log.Error("Fehler in GDrive: " + ex);
                     WriteToPipe("Fehler in GDrive: " + ex, "<ERROR>");
+                    WriteToPipe("<ENDE>", "");
                 }
             }
         }
@@ -229,7 +231,7 @@ namespace PushGdrive
                 {
                     var request = service.Files.List();
                     request.Spaces = "drive";
-                    request.Fields = "nextPageToken, files(id, name, parents, description, properties)";
+                    request.Fields = "nextPageToken, files(id, name, parents, description, properties, modifiedTime, createdTime)";
                     // Only files that were uploaded by this tool carry FileTBS=True, so the query
                     // returns just those files and skips trashed ones.
                     request.Q = "trashed=false and properties has {key='FileTBS' and value='True'}";
@@ -339,7 +341,7 @@ namespace PushGdrive
         List<Assembly> loadedAssemblies = AppDomain.CurrentDomain.GetAssemblies().ToList();
 
         //check if the assembly has already been loaded or not
-        if (loadedAssemblies.Any(c => c.FullName.StartsWith(checkAssembly))) return true;
+        if (loadedAssemblies.Any(c => c.GetName().Name + ".dll" == checkAssembly)) return true;
 
         //get the loadedpaths
         string[] loadedPaths = loadedAssemblies.Select(a => a.Location).ToArray();
@@ -432,9 +434,8 @@ namespace PushGdrive
                         request.Spaces = "drive";
                         request.Fields = "nextPageToken, files(id, name, parents)";
                         request.Q = "trashed=false ";
-                        // This assignment replaces the trashed filter set on the line above, so
-                        // the query lists folders only, including trashed ones.
-                        request.Q = "mimeType = 'application/vnd.google-apps.folder'";
+                        // The folder filter is added to the trashed filter set on the line above.
+                        request.Q += "and mimeType = 'application/vnd.google-apps.folder'";
                         request.PageToken = pageToken;
                         var result = request.Execute();
                         WriteToPipe(String.Format("{0} files found", result.Files.Count), "<INFO>");
@@ -444,12 +445,12 @@ namespace PushGdrive
                     WriteToPipe("Neu", "<INFO>");
                     foreach (var file in files)
                     {
-                        // Parents[0] assumes every folder has a parent. A folder returned without
-                        // parents throws here, and the whole listing ends in the generic catch.
-                        WriteToPipe(String.Join(";", file.Id, file.Parents[0],
+                        // A folder returned without parents, such as one shared with the user,
+                        // has no parent to show.
+                        WriteToPipe(String.Join(";", file.Id, file.Parents?.FirstOrDefault(),
                                       file.Name), "<INFO>");
                     }
-                    var parent = files.SelectMany(s => s.Parents).Except(files.Select(s => s.Id)).FirstOrDefault();
+                    var parent = files.SelectMany(s => s.Parents ?? new List<string>()).Except(files.Select(s => s.Id)).FirstOrDefault();
                     // Files is not set on this root node. PopulateChildernFromFile adds children
                     // to orgfile.Files, so this only works if CloudFileInfo creates that list
                     // itself.
@@ -597,7 +598,7 @@ namespace PushGdrive
         {
             // This recurses once per nesting level. A folder that lists itself as a parent would
             // loop without end.
-            var thischilds = files.Where(c => c.Parents.Contains(orgfile.ID)).ToList();
+            var thischilds = files.Where(c => c.Parents != null && c.Parents.Contains(orgfile.ID)).ToList();
             foreach (var thischild in thischilds)
             {
                 var subfile = new CloudFileInfo { FileName = thischild.Name, ID = thischild.Id, ModifiedTime = thischild.ModifiedTime, CreatedTime = thischild.CreatedTime };

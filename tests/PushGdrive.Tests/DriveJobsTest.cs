@@ -62,6 +62,14 @@ namespace PushGdrive.Tests
             Assert.Equal("o'brien.tbs", (string)meta["name"]);
             Assert.Equal("12/03/2026 12:00:00", (string)meta["properties"]["LastUpload"]);
             Assert.Equal("neu", File.ReadAllText(Path.Combine(_drive.Data, id + ".bin")));
+
+            // The stand-in cannot store the content and drops the upload.
+            File.Delete(Path.Combine(_drive.Data, id + ".bin"));
+            Directory.CreateDirectory(Path.Combine(_drive.Data, id + ".bin"));
+            var failed = _drive.Helper($"-f \"{file}\" -i {id} -t \"2026-12-04 13:00:00\" -c PC2");
+            Assert.Contains(failed, l => l.Contains("Fehler in GDrive:"));
+            Assert.DoesNotContain(id, failed);
+            Assert.Contains("<ENDE>", failed);
         }
 
         [Fact]
@@ -84,7 +92,16 @@ namespace PushGdrive.Tests
             var root = new CloudFileInfo().ToFileInfo(json);
             Assert.Equal("root", root.FileName);
             Assert.Equal("PC1", root.Files.Single(f => f.ID == id).Properties["Rechner"]);
+            Assert.NotNull(root.Files.Single(f => f.ID == id).ModifiedTime);
+            Assert.NotNull(root.Files.Single(f => f.ID == id).CreatedTime);
             Assert.DoesNotContain(root.Files, f => f.ID == "fremd");
+        }
+
+        [Fact]
+        public void DriveLibraryCountsAsAvailableOnceLoaded()
+        {
+            Assert.NotNull(typeof(Google.Apis.Drive.v3.DriveService).Assembly);
+            Assert.True(GDrive.IsGDriveAvaible());
         }
 
         [Fact]
