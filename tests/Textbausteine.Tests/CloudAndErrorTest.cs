@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using Textbausteine.Forms;
@@ -69,6 +70,34 @@ namespace Textbausteine.Tests
             finally
             {
                 server.Kill();
+            }
+            var ohneServer = new ShowError("Dritter");
+            TestUi.MitDialogen(() => ohneServer.ShowDialog(), f =>
+            {
+                Feld<CheckBox>(f, "cbVersenden").Checked = true;
+                Feld<Button>(f, "btnNeuStarten").PerformClick();
+            });
+            Assert.True(ohneServer.Neustarten);
+        }
+
+        [Fact]
+        public void FileListEndsWithAnErrorWhenTheHelperClosesThePipe()
+        {
+            // Under Mono the pipe does not reach the helper, which ends without a line; with no
+            // stored sign-in in this HOME it asks no server.
+            var home = Environment.GetEnvironmentVariable("HOME");
+            Environment.SetEnvironmentVariable("HOME", TestUi.Ordner());
+            try
+            {
+                var meldung = new ShowGDriveMessage("");
+                GDrive.MessageForm = null;
+                Assert.True(Task.Run(() => GDrive.HoleTBSDateien()).Wait(60000), "no end after the helper closed the pipe");
+                Assert.True(Task.Run(() => GDrive.HoleTBSDateien(meldung)).Wait(60000), "no end after the helper closed the pipe");
+                Assert.EndsWith("[SERVER] Error: Pipe closed", meldung.Message);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("HOME", home);
             }
         }
 

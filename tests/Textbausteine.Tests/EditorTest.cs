@@ -102,9 +102,12 @@ namespace Textbausteine.Tests
             {
                 Feld<TextBox>(e, "tbInputFormOption2").Text = "Frau";
                 Feld<TextBox>(e, "tbInputFormOption2Text").Text = "Anrede Frau";
+                Feld<TextBox>(e, "tbInputFormOption3").Text = "Divers";
+                Feld<TextBox>(e, "tbInputFormOption3Text").Text = "Guten Tag";
             });
-            Assert.Equal(new[] { "Radio", "Herr", "Anrede Herr", "Frau", "Anrede Frau" },
-                new[] { "Typ", "Option1", "Option1Text", "Option2", "Option2Text" }.Select(a => Arg(radio, a)));
+            Assert.Equal(new[] { "Radio", "Herr", "Anrede Herr", "Frau", "Anrede Frau", "Divers", "Guten Tag" },
+                new[] { "Typ", "Option1", "Option1Text", "Option2", "Option2Text", "Option3", "Option3Text" }.Select(a => Arg(radio, a)));
+            Assert.Contains("-Option3Text 'Guten Tag'", radio.MacroText);
         }
 
         [Fact]

@@ -40,7 +40,8 @@ namespace Textbausteine.Tests
             var frm = TestUi.Hauptfenster(TestUi.NeueDatei(TestUi.Beispiel));
             var tv = TestUi.Baum(frm);
             var ziel = Path.Combine(TestUi.Ordner(), "geheim.tbs");
-            frm.CurrentMvModel.SpeicherInDatei(tv, TestUi.Tabelle(tv), ziel, "geheim");
+            const string geheim = "geheim, und länger als zweiunddreißig Zeichen";
+            frm.CurrentMvModel.SpeicherInDatei(tv, TestUi.Tabelle(tv), ziel, geheim);
             Assert.Equal(V.PrefixPw, File.ReadAllBytes(ziel).Take(V.PrefixPw.Length));
 
             var kennwort = "falsch";
@@ -52,7 +53,7 @@ namespace Textbausteine.Tests
                 f.AcceptButton.PerformClick();
             }
             Assert.Contains("Fehler", TestUi.MitDialogen(() => Assert.False(frm.OeffneDatei(ziel)), Antworte));
-            kennwort = "geheim";
+            kennwort = geheim;
             Assert.Equal(new[] { "Eingabe" }, TestUi.MitDialogen(() => Assert.True(frm.OeffneDatei(ziel)), Antworte).Distinct());
             Assert.Equal(BeispielTitel, TestUi.Titel(TestUi.Baum(frm).Nodes));
             Assert.True(((TreeViewProperty)TestUi.Baum(frm).Tag).TBSFileInfo.Kennwort);

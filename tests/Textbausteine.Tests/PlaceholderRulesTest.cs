@@ -24,7 +24,7 @@ namespace Textbausteine.Tests
         {
             Clipboard.SetText("Zwischen");
             var jetzt = DateTime.Now;
-            Assert.Equal("a\tb\n\rc\b" + jetzt.ToString("HH") + jetzt.ToString("t") + jetzt.Date.ToString("d") + jetzt.Year + "Zwischen" + "Carpe diem",
+            Assert.Equal("a\tb\r\nc\b" + jetzt.ToString("HH") + jetzt.ToString("t") + jetzt.Date.ToString("d") + jetzt.Year + "Zwischen" + "Carpe diem",
                 Expand("a{#Tab}b{#Enter}c{#Back}{#Comment egal}{#Zeit -Format HH}{#Zeit}{#Datum}{#Datum -Format=yyyy}{#InsertClipboard}{#Knoten:Zitate}").Text);
             const string ungueltig = "{#Tab:x}{#Cursor 1}{#Datum -Format=a -X=b}{#InsertClipboard:x}{#Knoten:a:b}{#Unbekannt}";
             Assert.Equal(ungueltig, Expand(ungueltig).Text);
@@ -52,7 +52,7 @@ namespace Textbausteine.Tests
         {
             const string text = "{#InputForm -Typ Text -Variable $Name -Beschreibung 'Name:' -Erstbelegung Max}"
                 + "{#InputForm -Typ Datepicker -Variable $Tag -Format yyyy-MM-dd -Erstbelegung 2026-01-02}"
-                + "{#InputForm -Typ Check -Variable $Ok -Erstbelegung wahr}"
+                + "{#InputForm -Typ Check -Variable $Ok -Erstbelegung ja}"
                 + "{#InputForm -Typ Radio -Variable $Anrede -Erstbelegung Herr -Option1 Herr -Option1Text 'Anrede Herr' -Option2 Frau}"
                 + "{#InsertVariable:$Name}/{#InsertVariable:$Tag}/{#InsertVariable:$Ok}/{#InsertVariable:$Anrede}/"
                 + "{#Wenn $Anrede==Frau #Dann 'Liebe' #Sonst 'Lieber'}";

@@ -35,6 +35,13 @@ namespace Textbausteine.Tests
 
         MulticolumnAutocompleteItem Eintrag(string guid) => Menue.Items.Single(i => i.Text == guid);
 
+        void WarteAufFenster()
+        {
+            var uhr = Stopwatch.StartNew();
+            while (!_uebersicht.Visible && uhr.ElapsedMilliseconds < 5000) Application.DoEvents();
+            Assert.True(_uebersicht.Visible);
+        }
+
         [Fact]
         public void ListsSnippetsWithTextAndAutotextHistoryMarkedAndHoverShowsText()
         {
@@ -55,9 +62,7 @@ namespace Textbausteine.Tests
             Assert.Equal("Jahr " + DateTime.Now.Year + "\tErika", Clipboard.GetText());
             Assert.Equal(Kopf, Historie.HoleHistorieListe().First());
             Assert.False(_uebersicht.Visible);
-            var uhr = Stopwatch.StartNew();
-            while (!_uebersicht.Visible && uhr.ElapsedMilliseconds < 5000) Application.DoEvents();
-            Assert.True(_uebersicht.Visible);
+            WarteAufFenster();
             Assert.Equal("", Eingabe.Text);
             Eingabe.Text = "nam";
             Feld<Button>("btnLos").PerformClick();
@@ -82,14 +87,27 @@ namespace Textbausteine.Tests
         public void AllHistoryAndClipListTheirEntries()
         {
             ClipBoardViewer.AddEintrag("aus der Zwischenablage");
+            Clipboard.SetText("vorher");
+            Feld<RadioButton>("rbHistorie").Checked = true;
+            Assert.True(((Form)typeof(AutocompleteMenu).GetField("_popup", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Menue)).Visible);
+            Rufe("autocompleteMenu1_Selected", Menue, new SelectedEventArgs { Item = Menue.Items.Single() });
+            Assert.Equal("Erika", Clipboard.GetText());
             Feld<RadioButton>("rbClip").Checked = true;
             Assert.Equal("aus der Zwischenablage", Menue.Items.First().MenuTextByColumns[0]);
             Assert.All(Menue.Items, i => Assert.Equal(2, i.ImageIndex));
             Historie.AddEintrag(Kopf);
             Feld<RadioButton>("rbHistorie").Checked = true;
             Assert.Equal(new[] { Kopf, Name }, Menue.Items.Select(i => i.Text));
+            WarteAufFenster();
             Feld<RadioButton>("rbAlle").Checked = true;
             Assert.Contains(Menue.Items, i => i.Text == "10000000-0000-4000-8000-000000000006");
+            Clipboard.SetText("vorher");
+            Eingabe.Text = "nam";
+            Feld<Button>("btnLos").PerformClick();
+            Assert.Equal("Erika", Clipboard.GetText());
+            WarteAufFenster();
+            Rufe("autocompleteMenu1_Selected", Menue, new SelectedEventArgs { Item = Menue.Items.First(i => i.Text == "") });
+            Assert.Equal("aus der Zwischenablage", Clipboard.GetText());
         }
 
         [Fact]

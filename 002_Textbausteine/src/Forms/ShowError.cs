@@ -33,7 +33,8 @@ namespace Textbausteine.Forms
 
         /// <summary>
         /// The message and the assembly version are posted as form fields. The call is synchronous,
-        /// so the dialog waits for the reply before closing.
+        /// so the dialog waits for the reply before closing. A report that cannot be sent is
+        /// dropped, so the dialog still closes or restarts.
         /// </summary>
         private void SendErrorMessage(string errorMessage)
         {
@@ -41,15 +42,21 @@ namespace Textbausteine.Forms
 
             using (var wb = new WebClient())
             {
-                byte[] response =
-                    wb.UploadValues(uri, new NameValueCollection()
-                    {
-                        {"errorMessage", errorMessage},
-                        {"info", ""},
-                        {"version", Assembly.GetExecutingAssembly().GetName().Version.ToString()}
-                    });
+                try
+                {
+                    byte[] response =
+                        wb.UploadValues(uri, new NameValueCollection()
+                        {
+                            {"errorMessage", errorMessage},
+                            {"info", ""},
+                            {"version", Assembly.GetExecutingAssembly().GetName().Version.ToString()}
+                        });
 
-                string result = Encoding.UTF8.GetString(response);
+                    string result = Encoding.UTF8.GetString(response);
+                }
+                catch (WebException)
+                {
+                }
             }
         }
 

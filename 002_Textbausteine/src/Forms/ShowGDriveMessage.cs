@@ -52,6 +52,7 @@ namespace Textbausteine.Forms
         {
             var frm = new LadeCloud();
             DialogResult dr = frm.ShowDialog();
+            frm.Dispose();
 
             // Anything other than OK, such as cancelling the picker, downloads nothing.
             if (dr != DialogResult.OK) return;

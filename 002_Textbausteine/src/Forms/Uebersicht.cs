@@ -121,6 +121,7 @@ namespace Textbausteine.Forms
         RichTextBox lRtf = new RichTextBox();
         lRtf.Rtf = b.beschreibung;
         toolTip = lRtf.Text;
+        lRtf.Dispose();
       }
 
       e.Item.ToolTipText = toolTip.Substring(0, Math.Min(toolTip.Length, 200));
@@ -132,6 +133,8 @@ namespace Textbausteine.Forms
       Baustein lBaustein = null;
       if (tbEingabe.Tag != null && tbEingabe.Tag.ToString().Length>0)
         lBaustein = _bausteine.FirstOrDefault(c => c.guid == (string)tbEingabe.Tag);
+      else if (tbEingabe.Tag != null) // a clipboard entry picked from the list: its guid is ""
+        lBaustein = new Baustein() {beschreibung = tbEingabe.Text, Rtfformat = false, guid = null};
       else
       {
         switch (TypeAutoComplete)
@@ -219,6 +222,7 @@ namespace Textbausteine.Forms
     #endregion
     private void btnAlle_Click(object sender, EventArgs e)
     {
+      TypeAutoComplete = TypeAutoComplete.Auto;
       SetAutoCompleteItems();
       tbEingabe.Focus();
       if (autocompleteMenu1.Items.Any())
@@ -269,7 +273,7 @@ namespace Textbausteine.Forms
           .ToArray();
       autocompleteMenu1.SetAutocompleteItems(lHistorieItems);
       tbEingabe.Focus();
-      if (autocompleteMenu1.Items.Any() && autocompleteMenu1.Items.Length>1)
+      if (autocompleteMenu1.Items.Any())
         autocompleteMenu1.Show(tbEingabe, true);
       else
       {
@@ -325,7 +329,7 @@ namespace Textbausteine.Forms
 
     void autocompleteMenu1_Selected(object sender, SelectedEventArgs e)
     {
-      if (autocompleteMenu1.Items.Length==1) return;
+      if (autocompleteMenu1.Items.Length==0) return;
       var item = e.Item as MulticolumnAutocompleteItem;
       tbEingabe.Text = item?.MenuTextByColumns[0]; //change text in this control
       tbEingabe.Tag = item?.Text;

@@ -94,6 +94,7 @@ namespace Textbausteine.Klassen
             var startInfo = new ProcessStartInfo { FileName = filePath };
             var clientProcess = new Process { StartInfo = startInfo };
             string arguments = "-f \"" + EscapeArgument(GDrive.Datei) + "\"" + " -a SpeicherTBSFile" +
+                               (changetime.HasValue ? " -t \"" + changetime.Value.ToString(CultureInfo.InvariantCulture) + "\"" : "") +
                                " -u \"" + EscapeArgument(GDrive.AnwendungsId) + "\"" +
                                "  -p \"" + EscapeArgument(GDrive.AnwendungsKw) + "\"";
             _FileID = "";
@@ -197,8 +198,7 @@ namespace Textbausteine.Klassen
         /// <summary>
         /// Skips lines up to &lt;START&gt;, then passes every line except &lt;START&gt; and
         /// &lt;END&gt; to the action until a line starts with &lt;ENDE&gt;. A closed stream yields
-        /// null, which becomes an empty string. The connection check then throws, so the loop
-        /// cannot spin forever.
+        /// null, which throws an IOException, so the loop cannot spin forever.
         /// </summary>
         private static void ProcessPipe(AnonymousPipeServerStream pipeServer, Action<string> action)
         {
@@ -209,14 +209,14 @@ namespace Textbausteine.Klassen
                     string temp;
                     do
                     {
-                        temp = sr.ReadLine(); //START
+                        temp = sr.ReadLine() ?? throw new IOException("Pipe closed"); //START
                         if (!pipeServer.IsConnected)
                             throw new Exception("AnonymousPipeServerStream not connected");
                     } while (temp == null || !temp.StartsWith("<START>"));
 
                     do
                     {
-                        temp = (sr.ReadLine() ?? "");
+                        temp = (sr.ReadLine() ?? throw new IOException("Pipe closed"));
                         if (!pipeServer.IsConnected)
                             throw new Exception("AnonymousPipeServerStream not connected");
 
@@ -233,8 +233,7 @@ namespace Textbausteine.Klassen
         }
 
         /// <summary>
-        /// Works like the Action overload but stops early when func returns true. There is no
-        /// connection check, so after the stream closes the loops can run without end.
+        /// Works like the Action overload but stops early when func returns true.
         /// </summary>
         private static void ProcessPipe(AnonymousPipeServerStream pipeServer, Func<string, bool> func)
         {
@@ -243,13 +242,13 @@ namespace Textbausteine.Klassen
                 string temp;
                 do
                 {
-                    temp = sr.ReadLine(); //START
+                    temp = sr.ReadLine() ?? throw new IOException("Pipe closed"); //START
 
                 } while (temp == null || !temp.StartsWith("<START>"));
 
                 do
                 {
-                    temp = (sr.ReadLine() ?? "");
+                    temp = (sr.ReadLine() ?? throw new IOException("Pipe closed"));
 
                     if (temp != "<START>" && temp != "<END>")
                     {
@@ -262,12 +261,14 @@ namespace Textbausteine.Klassen
 
         /// <summary>
         /// Writes a message line to MessageForm and repaints it at once, because this runs on the
-        /// UI thread while the pipe is read. MessageForm must be a ShowGDriveMessage and must not
-        /// be null when the message is not empty.
+        /// UI thread while the pipe is read. MessageForm must be a ShowGDriveMessage; without one
+        /// the message is only logged.
         /// </summary>
         private static void ProcessMessage(string msg)
         {
-            if (!string.IsNullOrEmpty(msg))
+            if (!string.IsNullOrEmpty(msg) && MessageForm == null)
+                Log.Info(msg);
+            else if (!string.IsNullOrEmpty(msg))
             {
                 if (msg.StartsWith("<RESULT>"))
                 {
@@ -302,9 +303,14 @@ namespace Textbausteine.Klassen
         public static string SpeicherDatei(System.Windows.Forms.Form form)
         {
             MessageForm = form;
-            var id = SpeicherDatei();
-            MessageForm = null;
-            return id;
+            try
+            {
+                return SpeicherDatei();
+            }
+            finally
+            {
+                MessageForm = null;
+            }
         }
 
         public static void HoleTBSDateien(System.Windows.Forms.Form form)
@@ -342,14 +348,14 @@ namespace Textbausteine.Klassen
                             string temp = "";
                             do
                             {
-                                // A null line becomes an empty string, so a client that closes
-                                // before <START> keeps this loop running.
-                                temp = (sr.ReadLine() ?? ""); //START
+                                // A null line means the client closed the pipe; the IOException
+                                // ends the reading like a broken pipe does.
+                                temp = (sr.ReadLine() ?? throw new IOException("Pipe closed")); //START
                             } while (!temp.StartsWith("<START>"));
 
                             do
                             {
-                                temp = (sr.ReadLine() ?? "");
+                                temp = (sr.ReadLine() ?? throw new IOException("Pipe closed"));
 
                                 if (temp != "<START>" && temp != "<END>")
                                 {
@@ -375,8 +381,7 @@ namespace Textbausteine.Klassen
         }
 
         /// <summary>
-        /// Returns DateTime.MinValue as the time when no time result arrives. Rechner is not reset,
-        /// so it can still hold the value from an earlier call.
+        /// Returns DateTime.MinValue as the time and null as Rechner when no such result arrives.
         /// </summary>
         public static VersionTBSFile GetVersionTBSFile(string fildeID)
         {
@@ -388,8 +393,15 @@ namespace Textbausteine.Klassen
                                "  -u \"" + EscapeArgument(GDrive.AnwendungsId) + "\"" +
                                "  -p \"" + EscapeArgument(GDrive.AnwendungsKw) + "\"";
             _FileDateTime = DateTime.MinValue;
-            ProcessClient(clientProcess, arguments, ProcessMessageGetInfo);
-            clientProcess.Close();
+            _Rechner = null;
+            try
+            {
+                ProcessClient(clientProcess, arguments, ProcessMessageGetInfo);
+            }
+            finally
+            {
+                clientProcess.Close();
+            }
             versionTBSFile.FileDateTime = _FileDateTime;
             versionTBSFile.Rechner = _Rechner;
             return versionTBSFile;

@@ -140,7 +140,6 @@ namespace Textbausteine.Klassen
                     ProcessMacroRecursionDeep--;
                 }
             }
-            else ProcessMacroRecursionDeep--;
 
             return request;
         }
@@ -165,12 +164,14 @@ namespace Textbausteine.Klassen
                     {
                         var rtb = new RichTextBox() { Rtf = insMacroText };
                         insMacroText = rtb.Text;
+                        rtb.Dispose();
                     }
                     else if (IsRtfFormat(insMacroText) && IsRtfFormat(request.Text))
                     {
                         var rtb = new RichTextBox() { Rtf = insMacroText };
                         rtb.SelectAll();
                         insMacroText = rtb.SelectedRtf;
+                        rtb.Dispose();
                     }
                     request.Text = request.Text.Remove(lMacro.MacroPosition - 1, lMacro.MacroText.Length + 2).Insert(lMacro.MacroPosition - 1, insMacroText);
                 }

@@ -135,6 +135,7 @@ namespace Textbausteine.Klassen
                         macroBasic.MacroText.Length + removeCharacters);
                     rtfhelper.SelectedText = newText;
                     request.Text = rtfhelper.Rtf;
+                    rtfhelper.Dispose();
                 }
                 else
                 {
@@ -156,6 +157,7 @@ namespace Textbausteine.Klassen
                         // In RTF the distance is measured on the visible text and not on the RTF
                         // markup.
                         newGoToCursorposition = macroBasic.MacroPosition - rtfhelper.Text.Length - 1;
+                        rtfhelper.Dispose();
                     }
                     else
                         newGoToCursorposition = macroBasic.MacroPosition - request.Text.Length - 1;
@@ -174,10 +176,6 @@ namespace Textbausteine.Klassen
                     request = this.TextMakrosEinfuegen(request);
                     ProcessMacroRecursionDeep--;
                 }
-            }
-            else
-            {
-                ProcessMacroRecursionDeep--;
             }
 
 
@@ -216,6 +214,7 @@ namespace Textbausteine.Klassen
                             // the formatting is lost.
                             var helper = new RichTextBox() {Rtf = newText};
                             newText = helper.Text;
+                            helper.Dispose();
                             request.Text = request.Text.Remove(macroBasic.MacroPosition - 1,
                                     macroBasic.MacroText.Length + removeCharacters)
                                 .Insert(macroBasic.MacroPosition - 1, newText);
@@ -230,11 +229,13 @@ namespace Textbausteine.Klassen
                             // pasted into the target selection.
                             helperi.SelectAll();
                             newText = helperi.SelectedRtf;
+                            helperi.Dispose();
                             var helper = new RichTextBox() {Rtf = request.Text};
                             helper.Select(macroBasic.MacroPosition - "{#".Length + 1,
                                 macroBasic.MacroText.Length + removeCharacters);
                             helper.SelectedRtf = newText;
                             request.Text = helper.Rtf;
+                            helper.Dispose();
                         }
 
                         else if (s2 == false)
@@ -244,6 +245,7 @@ namespace Textbausteine.Klassen
                                 macroBasic.MacroText.Length + removeCharacters);
                             helper.SelectedText = newText;
                             request.Text = helper.Rtf;
+                            helper.Dispose();
                         }
                     }
                 }

@@ -39,7 +39,7 @@ namespace Textbausteine.Klassen
             var v = arguments.FirstOrDefault(c => c.Name == key)?.Value?.ToLower() ?? "";
             // Accepted true values are compared case-insensitively. A missing key or a null value
             // counts as false.
-            return v == "ya" || v == "wahr" || v == "true" || v == "yes";
+            return v == "ja" || v == "wahr" || v == "true" || v == "yes";
         }
 
         public static bool IsRtfFormat(this string text)
@@ -52,16 +52,16 @@ namespace Textbausteine.Klassen
         public static string RtfSnipselToText(this string rtfSnipsel)
         {
             // Wraps a bare RTF fragment in a minimal document so that RichTextBox can read it.
-            var rtfhelper = new RichTextBox
-                {Rtf = @"{\rtf1\ansi\ansicpg1252\deff0\deflang1031{\fonttbl{\f0\fnil\fcharset0 Microsoft Sans Serif; } }\viewkind4\uc1\pard\f0\fs17 " + rtfSnipsel + "}"};
-            return rtfhelper.Text;
+            using (var rtfhelper = new RichTextBox
+                {Rtf = @"{\rtf1\ansi\ansicpg1252\deff0\deflang1031{\fonttbl{\f0\fnil\fcharset0 Microsoft Sans Serif; } }\viewkind4\uc1\pard\f0\fs17 " + rtfSnipsel + "}"})
+                return rtfhelper.Text;
         }
         public static string RtfToText(this string rtf)
         {
             // Plain text is returned as it is, without creating a control.
             if (rtf.IsRtfFormat() == false) return rtf;
-            var rtfhelper = new RichTextBox {Rtf = rtf};
-            return rtfhelper.Text;
+            using (var rtfhelper = new RichTextBox {Rtf = rtf})
+                return rtfhelper.Text;
         }
 
 

@@ -233,8 +233,9 @@ namespace Textbausteine.Klassen
                     _returnmodel.TbsFileInfo.AenderDatum = File.GetLastWriteTime(path);
                 return _returnmodel;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.Error(ex);
                 return null;
             }
         }
@@ -353,7 +354,7 @@ namespace Textbausteine.Klassen
             var ordnerArchiv = Path.Combine(extention.FullName, "Archiv");
             if (!Directory.Exists(ordnerArchiv)) Directory.CreateDirectory(ordnerArchiv);
 
-            var targetFile = Path.Combine(@ordnerArchiv, Path.GetFileNameWithoutExtension(fileToArchiv)) + DateTime.Now.ToString("_yyyy_MM_dd_hh_mm_ss") +
+            var targetFile = Path.Combine(@ordnerArchiv, Path.GetFileNameWithoutExtension(fileToArchiv)) + DateTime.Now.ToString("_yyyy_MM_dd_HH_mm_ss") +
                              Path.GetExtension(fileToArchiv);
             if (File.Exists(targetFile))
                 File.Delete(targetFile);
@@ -464,7 +465,7 @@ namespace Textbausteine.Klassen
 
             var converterEncoding = new System.Text.ASCIIEncoding();
             byte[] btmp = converterEncoding.GetBytes(pw);
-            Array.Copy(btmp, bKey, btmp.Length);
+            Array.Copy(btmp, bKey, Math.Min(btmp.Length, bKey.Length));
             byte[] bHash = converterEncoding.GetBytes(sHash);
             Array.Copy(bHash, bPwHash, bHash.Length);
 
@@ -582,7 +583,7 @@ namespace Textbausteine.Klassen
 
             var converterEncoding = new System.Text.ASCIIEncoding();
             byte[] btmp = converterEncoding.GetBytes(pw);
-            Array.Copy(btmp, bKey, btmp.Length);
+            Array.Copy(btmp, bKey, Math.Min(btmp.Length, bKey.Length));
             byte[] bHash = converterEncoding.GetBytes(sHash);
             Array.Copy(bHash, bPwHash, bHash.Length);
 

@@ -198,6 +198,7 @@ namespace Textbausteine.Klassen
                         // text reaches the clipboard.
                         var rtb = new RichTextBox { Rtf = kzi.Beschreibung };
                         var sText = rtb.Text;
+                        rtb.Dispose();
                         Clipboard.SetText(sText);
                     }
                     else

@@ -146,7 +146,7 @@ namespace Textbausteine.Forms.InputDynV2
                     };
                     break;
                 case MacroTypes.InputForm:
-                    // Beschreibung and the first two option texts are stripped of any surrounding
+                    // Beschreibung and the option texts are stripped of any surrounding
                     // single quotes and then wrapped in exactly one pair. For example, Kunde,
                     // 'Kunde' and ''Kunde'' all become 'Kunde', and an empty box becomes ''.
                     EditorResult = new EditorResultInputForm
@@ -162,9 +162,9 @@ namespace Textbausteine.Forms.InputDynV2
                         Option2 =tbInputFormOption2.Text,
                         Option2Text = $"'{tbInputFormOption2Text.Text.Trim('\'')}'",
                         Option3 =tbInputFormOption3.Text,
-                        Option3Text =tbInputFormOption3Text.Text,
+                        Option3Text = $"'{tbInputFormOption3Text.Text.Trim('\'')}'",
                         Option4 =tbInputFormOption4.Text,
-                        Option4Text = tbInputFormOption4Text.Text
+                        Option4Text = $"'{tbInputFormOption4Text.Text.Trim('\'')}'"
 
                     };
                     break;

@@ -24,9 +24,9 @@ namespace Textbausteine.Klassen.MacroV1
             if (Parameters.Count == 2)
             {
                 // Only a parameter count of exactly two is read; any other count leaves output
-                // null, so Output yields an empty string. SingleOrDefault throws if two variables
-                // share the name.
-                output = lVariables.SingleOrDefault(c => c.VariableName == Parameters[1])?.Result;
+                // null, so Output yields an empty string. Of two variables that share the name
+                // the first is taken.
+                output = lVariables.FirstOrDefault(c => c.VariableName == Parameters[1])?.Result;
             }
         }
 

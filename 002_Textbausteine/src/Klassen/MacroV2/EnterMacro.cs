@@ -26,8 +26,8 @@ namespace Textbausteine.Klassen.MacroV2
         /// <returns></returns>
         public override string Output()
         {
-            // Returns LF followed by CR, which is the reverse of the Windows CR LF order.
-            return "\n\r";
+            // Returns CR followed by LF, the Windows line break.
+            return "\r\n";
         }
 
         /// <summary>

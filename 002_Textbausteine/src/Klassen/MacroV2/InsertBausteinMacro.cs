@@ -44,6 +44,7 @@ namespace Textbausteine.Klassen.MacroV2
                 // is this macro; -1 if none is found.
                 LFind = rtfFind.Find(macroText, LFind + 1, RichTextBoxFinds.MatchCase);
             }
+            rtfFind.Dispose();
 
             return LFind;
         }
@@ -66,16 +67,18 @@ namespace Textbausteine.Klassen.MacroV2
                 // A plain parent text gets only the snippet's text, without formatting.
                 if (kzRFTParentText == false)
                 {
-                    var RTF1 = new RichTextBox() {Rtf = baustein.beschreibung};
-                    return RTF1.Text;
+                    using (var RTF1 = new RichTextBox() {Rtf = baustein.beschreibung})
+                        return RTF1.Text;
                 }
                 else
                 {
-                    var RTF1 = new RichTextBox() {Rtf = baustein.beschreibung};
-                    // Selecting all content yields an RTF fragment that keeps the snippet's
-                    // formatting inside the RTF parent.
-                    RTF1.Select(0, RTF1.TextLength);
-                    return RTF1.SelectedRtf;
+                    using (var RTF1 = new RichTextBox() {Rtf = baustein.beschreibung})
+                    {
+                        // Selecting all content yields an RTF fragment that keeps the snippet's
+                        // formatting inside the RTF parent.
+                        RTF1.Select(0, RTF1.TextLength);
+                        return RTF1.SelectedRtf;
+                    }
                 }
             }
         }

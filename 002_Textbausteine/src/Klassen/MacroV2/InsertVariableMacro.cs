@@ -30,9 +30,9 @@ namespace Textbausteine.Klassen.MacroV2
         {
             if (Parameters.Count == 2)
             {
-                // Outputs nothing unless there are exactly two parameters. Duplicate variable
-                // names make SingleOrDefault throw.
-                output = lVariables.SingleOrDefault(c => c.VariableName == Parameters[1])?.Result;
+                // Outputs nothing unless there are exactly two parameters. Of duplicate variable
+                // names the first is taken.
+                output = lVariables.FirstOrDefault(c => c.VariableName == Parameters[1])?.Result;
             }
         }
 
