@@ -329,7 +329,7 @@ namespace Textbausteine.Forms
 
     void autocompleteMenu1_Selected(object sender, SelectedEventArgs e)
     {
-      if (autocompleteMenu1.Items.Length==0) return;
+      if (e.Item == null) return;
       var item = e.Item as MulticolumnAutocompleteItem;
       tbEingabe.Text = item?.MenuTextByColumns[0]; //change text in this control
       tbEingabe.Tag = item?.Text;

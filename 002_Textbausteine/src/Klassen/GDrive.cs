@@ -142,8 +142,8 @@ namespace Textbausteine.Klassen
         /// <summary>
         /// Starts the client with the write end of an inheritable pipe, passed as a handle string
         /// after -h. The local copy of that handle is dropped right after start so the pipe breaks
-        /// when the client exits. An IOException is shown on MessageForm and swallowed. Any other
-        /// error is logged and rethrown.
+        /// when the client exits. An IOException is shown on MessageForm (logged without one) and
+        /// swallowed. Any other error is logged and rethrown.
         /// </summary>
         private static void ProcessClient(Process clientProcess, string arguments, Action<string> writeMsg)
         {
@@ -212,7 +212,7 @@ namespace Textbausteine.Klassen
                         temp = sr.ReadLine() ?? throw new IOException("Pipe closed"); //START
                         if (!pipeServer.IsConnected)
                             throw new Exception("AnonymousPipeServerStream not connected");
-                    } while (temp == null || !temp.StartsWith("<START>"));
+                    } while (!temp.StartsWith("<START>"));
 
                     do
                     {
@@ -244,7 +244,7 @@ namespace Textbausteine.Klassen
                 {
                     temp = sr.ReadLine() ?? throw new IOException("Pipe closed"); //START
 
-                } while (temp == null || !temp.StartsWith("<START>"));
+                } while (!temp.StartsWith("<START>"));
 
                 do
                 {
