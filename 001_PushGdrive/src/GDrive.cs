@@ -100,10 +100,10 @@ namespace PushGdrive
                     WriteToPipe("Datei Hash: " + CloudID, "<INFO>");
                     // The result is not used further. The call only reports matching files and
                     // their properties through the pipe as <INFO>.
-                    var files = GetUpdateFiles(service);
-                    var myfileList = service.Files.Get(DateiID);
-                    myfileList.Fields = "id, name, parents, description, properties";
-                    var myFile = myfileList.Execute();
+                    GetUpdateFiles(service);
+                    var fileRequest = service.Files.Get(DateiID);
+                    fileRequest.Fields = "id, name, parents, description, properties";
+                    var myFile = fileRequest.Execute();
                     // The "myFile == null" branch returns without sending <ENDE>. A file that does
                     // not exist raises GoogleApiException instead of coming back as null, and the
                     // catch blocks below handle that.
@@ -117,9 +117,9 @@ namespace PushGdrive
 
                      var byteArray = System.IO.File.ReadAllBytes(DateiName);
                      var stream = new System.IO.MemoryStream(byteArray);
-                     var meinDriveFile = service.Files.Get(DateiID);
-                     meinDriveFile.Fields =  "properties";
-                     var file = meinDriveFile.Execute();
+                     var propertiesRequest = service.Files.Get(DateiID);
+                     propertiesRequest.Fields =  "properties";
+                     var file = propertiesRequest.Execute();
                      // This change is made only to the fetched copy and is never sent. The
                      // "LastUpload" value that gets stored comes from fileMetaData.
                      file.Properties["LastUpload"] = ChangeTime.ToString(CultureInfo.InvariantCulture);
@@ -260,8 +260,7 @@ namespace PushGdrive
                                             CreatedTime = file.CreatedTime
                                         } );
                 }
-                var result2 = root.ToJson();
-                WriteToPipe(result2, "<RESULT>");
+                WriteToPipe(root.ToJson(), "<RESULT>");
                 WriteToPipe("End HoleListTBSFiles", "<INFO>");
                 WriteToPipe("<ENDE>", "");
                 // The result travels only through the pipe as JSON, so the return value is always
@@ -312,8 +311,7 @@ namespace PushGdrive
                 {
                     var request = service.Files.Get(fileId);
                     request.Fields = "id, name, description";
-                    var result = request.Execute();
-                    var test = result.Name;
+                    request.Execute();
                 } while (pageToken != null);
 
                 return true;
@@ -451,13 +449,12 @@ namespace PushGdrive
                                       file.Name), "<INFO>");
                     }
                     var parent = files.SelectMany(s => s.Parents ?? new List<string>()).Except(files.Select(s => s.Id)).FirstOrDefault();
-                    // Files is not set on this root node. PopulateChildernFromFile adds children
+                    // Files is not set on this root node. PopulateChildrenFromFile adds children
                     // to orgfile.Files, so this only works if CloudFileInfo creates that list
                     // itself.
                     var root = new CloudFileInfo { FileName = "root", IsDirectory = true, ID = parent };
-                    PopulateChildernFromFile(root, files);
-                    var result2 = root.ToJson();
-                    WriteToPipe(result2, "<INFO>");
+                    PopulateChildrenFromFile(root, files);
+                    WriteToPipe(root.ToJson(), "<INFO>");
                     return null;
                 }
                 catch (Google.GoogleApiException gex)
@@ -578,9 +575,9 @@ namespace PushGdrive
                 {
                     WriteToPipe("Found file: " + file.Name + " " + file.Id, "<INFO>");
                     // get properties
-                    var myfileList = service.Files.Get(file.Id);
-                    myfileList.Fields = "properties, contentHints";
-                    var myFile = myfileList.Execute();
+                    var fileRequest = service.Files.Get(file.Id);
+                    fileRequest.Fields = "properties, contentHints";
+                    var myFile = fileRequest.Execute();
                     // Files without properties return null here, and an empty dictionary stands in
                     // so the loop still runs without error.
                     foreach (var thisProp in myFile.Properties ?? new Dictionary<String, String>())
@@ -594,7 +591,7 @@ namespace PushGdrive
             return allFiles;
         }
 
-        private static void PopulateChildernFromFile(CloudFileInfo orgfile, List<Google.Apis.Drive.v3.Data.File> files)
+        private static void PopulateChildrenFromFile(CloudFileInfo orgfile, List<Google.Apis.Drive.v3.Data.File> files)
         {
             // This recurses once per nesting level. A folder that lists itself as a parent would
             // loop without end.
@@ -602,7 +599,7 @@ namespace PushGdrive
             foreach (var thischild in thischilds)
             {
                 var subfile = new CloudFileInfo { FileName = thischild.Name, ID = thischild.Id, ModifiedTime = thischild.ModifiedTime, CreatedTime = thischild.CreatedTime };
-                PopulateChildernFromFile(subfile, files);
+                PopulateChildrenFromFile(subfile, files);
                 orgfile.Files.Add(subfile);
             }
         }
