@@ -45,7 +45,7 @@ namespace Textbausteine.Tests
             Assert.Equal(_text.Text, kzi.Beschreibung);
             Assert.StartsWith("a {#", _text.Text);
             Assert.EndsWith("} b", _text.Text);
-            return new MakroManagerV2().BulidMarcosFromText(new IncludeRequest { Text = _text.Text }).Single();
+            return new MakroManagerV2().BuildMacrosFromText(new IncludeRequest { Text = _text.Text }).Single();
         }
 
         static string Arg(MacroBasic m, string name) => m.Arguments.Single(a => a.Name == name).Value;

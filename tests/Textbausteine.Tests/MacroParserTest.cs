@@ -11,7 +11,7 @@ namespace Textbausteine.Tests
         {
             var text = "Ort, {#Datum -Format=dd.MM.yyyy} und {#InputForm -Typ Radio -Variable $Anrede -Beschreibung 'Bitte wählen: -Herr' -Option1 Herr}"
                        + "{#Unbekannt}{#Tab:x}{#InsertBaustein:Gruss}";
-            var macros = new MakroManagerV2().Instance.BulidMarcosFromText(new IncludeRequest { Text = text });
+            var macros = new MakroManagerV2().Instance.BuildMacrosFromText(new IncludeRequest { Text = text });
 
             Assert.Equal(new[] { "Datum", "InputForm", "InsertBaustein" }, macros.Select(m => m.Name));
             Assert.Equal(new[] { 6, 38, text.IndexOf("{#InsertBaustein") + 1 }, macros.Select(m => m.MacroPosition));
@@ -25,7 +25,7 @@ namespace Textbausteine.Tests
         public void RtfPositionsCountThePlainText()
         {
             var rtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}\f0\fs20 Ab{\b c}\{#Tab\}\par}";
-            var macros = new MakroManagerV2().Instance.BulidMarcosFromText(new IncludeRequest { Text = rtf, FormatRTF = true });
+            var macros = new MakroManagerV2().Instance.BuildMacrosFromText(new IncludeRequest { Text = rtf, FormatRTF = true });
             Assert.Equal(4, macros.Single().MacroPosition);
         }
     }

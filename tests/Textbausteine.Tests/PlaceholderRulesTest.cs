@@ -112,7 +112,7 @@ namespace Textbausteine.Tests
                 f.AcceptButton.PerformClick();
             });
             Assert.Equal("Am " + DateTime.Now.Year + " " + DateTime.Now.ToString("HH") + " \t Erika AntwortDann ja Carpe diem", ergebnis);
-            Assert.Equal(new[] { "Datum", "Tab" }, new MakroManagerV1().BulidMarcosFromTextNeu("{#Datum}{#Tab}{#Tab:x}").Select(m => m.Name));
+            Assert.Equal(new[] { "Datum", "Tab" }, new MakroManagerV1().BuildMacrosFromTextNeu("{#Datum}{#Tab}{#Tab:x}").Select(m => m.Name));
         }
     }
 }

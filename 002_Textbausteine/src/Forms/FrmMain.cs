@@ -179,7 +179,7 @@ namespace Textbausteine.Forms
         public void BearbeitePlatzhalter()
         {
             if (_angezeigt == null) return;
-            var makros = new MakroManagerV2().BulidAllMarcosFromText(AngezeigterText(), out var falsche);
+            var makros = new MakroManagerV2().BuildAllMacrosFromText(AngezeigterText(), out var falsche);
             var cursor = _text.SelectionStart + 1;
             var makro = makros.Concat(falsche).FirstOrDefault(m => m.HasEditorForm && cursor >= m.MacroPosition && cursor <= m.MacroPosition + m.MacroText.Length + 3);
             if (makro == null) return;
@@ -199,7 +199,7 @@ namespace Textbausteine.Forms
         public string PruefePlatzhalter()
         {
             if (_angezeigt == null) return "";
-            new MakroManagerV2().BulidAllMarcosFromText(AngezeigterText(), out var falsche);
+            new MakroManagerV2().BuildAllMacrosFromText(AngezeigterText(), out var falsche);
             return falsche.Any()
                 ? string.Join(Environment.NewLine, falsche.OrderBy(m => m.MacroPosition).Select(m => "Position " + m.MacroPosition + ": {#" + m.MacroText + "}"))
                 : "Alle Platzhalter sind in Ordnung.";

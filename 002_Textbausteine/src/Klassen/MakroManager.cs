@@ -19,7 +19,7 @@ namespace Textbausteine.Klassen
     public abstract class MakroManager
     {
         public MakroManager Instance { get; set; }
-        public abstract List<MacroBasic.MacroBasic> BulidMarcosFromText(IncludeRequest request);
+        public abstract List<MacroBasic.MacroBasic> BuildMacrosFromText(IncludeRequest request);
         public abstract IncludeRequest TextMakrosEinfuegen(IncludeRequest request);
 
         [DllImport("user32.dll", CharSet = CharSet.Auto, SetLastError = true)]
@@ -71,14 +71,14 @@ namespace Textbausteine.Klassen
     /// </summary>
     public class MakroManagerV1 : MakroManager
     {
-        private static MakroManager _ínstance;
+        private static MakroManager _instance;
         public MakroManager Instance
         {
             get
             {
-                if (_ínstance == null)
-                    _ínstance = new MakroManagerV1();
-                return _ínstance;
+                if (_instance == null)
+                    _instance = new MakroManagerV1();
+                return _instance;
             }
         }
 
@@ -91,7 +91,7 @@ namespace Textbausteine.Klassen
         public override IncludeRequest TextMakrosEinfuegen(IncludeRequest request)
         {
 
-            var lMacros = BulidMarcosFromText(request);
+            var lMacros = BuildMacrosFromText(request);
 
             var resultVariables = new List<ResultVariables>();
             ProcessInsertBausteinMacroRecursionDeep = 0;
@@ -110,7 +110,6 @@ namespace Textbausteine.Klassen
                 form.Focus();
                 form.ShowDialog();
 
-                var response = form.InputResponse;
                 form.Close();
                 form.Dispose();
             }
@@ -152,7 +151,7 @@ namespace Textbausteine.Klassen
         /// RTF uses the selected RTF of the whole content. The text is then parsed again, and
         /// nesting goes to at most 10 levels.
         /// </summary>
-        private List<MacroBasic.MacroBasic> ProcessInsertBausteinMacro(ref IncludeRequest request, List<MacroBasic.MacroBasic> lMacros, bool rftformat = false)
+        private List<MacroBasic.MacroBasic> ProcessInsertBausteinMacro(ref IncludeRequest request, List<MacroBasic.MacroBasic> lMacros, bool rtfformat = false)
         {
             if (lMacros.Any(c => c is InsertBausteinMacro))
             {
@@ -175,7 +174,7 @@ namespace Textbausteine.Klassen
                     }
                     request.Text = request.Text.Remove(lMacro.MacroPosition - 1, lMacro.MacroText.Length + 2).Insert(lMacro.MacroPosition - 1, insMacroText);
                 }
-                lMacros = BulidMarcosFromText(request);
+                lMacros = BuildMacrosFromText(request);
                 if (lMacros.Any(c => c is InsertBausteinMacro))
                 {
                     ProcessInsertBausteinMacroRecursionDeep++;
@@ -191,7 +190,7 @@ namespace Textbausteine.Klassen
         /// pos counts one past each #, so it is the 1-based index of the first character after the
         /// opening #. For "ab#Datum#c", the macro Datum gets pos 3.
         /// </summary>
-        public override List<MacroBasic.MacroBasic> BulidMarcosFromText(IncludeRequest request)
+        public override List<MacroBasic.MacroBasic> BuildMacrosFromText(IncludeRequest request)
         {
             string inputtext = request.Text;
             string[] lineAfterSplit = inputtext.Split(new[] { '#' });
@@ -258,7 +257,7 @@ namespace Textbausteine.Klassen
         /// Variant for the {#…} syntax. The capturing group keeps the {# and } delimiters as pieces
         /// of their own, so a macro shows up as the three pieces {#, name and }.
         /// </summary>
-        public List<MacroBasic.MacroBasic> BulidMarcosFromTextNeu(string inputtext)
+        public List<MacroBasic.MacroBasic> BuildMacrosFromTextNeu(string inputtext)
         {
             string splitPattern = "({#|})";
             string[] lineAfterSplit = Regex.Split(inputtext, splitPattern);

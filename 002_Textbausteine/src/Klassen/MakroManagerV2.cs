@@ -46,8 +46,8 @@ namespace Textbausteine.Klassen
         /// Only the Instance property fills this field, and it is shared by all objects of the
         /// class.
         /// </summary>
-        private static MakroManager _ínstance;
-        public MakroManager Instance => _ínstance ?? (_ínstance = new MakroManagerV2());
+        private static MakroManager _instance;
+        public MakroManager Instance => _instance ?? (_instance = new MakroManagerV2());
 
         /// <summary>
         /// Depth of nested passes in TextMakrosEinfuegen; a new pass stops being started once it
@@ -62,7 +62,7 @@ namespace Textbausteine.Klassen
         {
             // Embedded snippet placeholders are expanded before the others, so placeholders that
             // come in with an inserted snippet are processed in this same pass.
-            List<MacroBasic.MacroBasic> macros = this.BulidMarcosFromText(request);
+            List<MacroBasic.MacroBasic> macros = this.BuildMacrosFromText(request);
             List<ResultVariables> res = new List<ResultVariables>();
             
             // Reset here so every top-level call starts the nesting limit of
@@ -96,8 +96,6 @@ namespace Textbausteine.Klassen
                 dialog.Activate();
                 dialog.Focus();
                 dialog.ShowDialog();
-
-                var result = dialog.InputResponse;
 
                 dialog.Close();
                 dialog.Dispose();
@@ -186,7 +184,7 @@ namespace Textbausteine.Klassen
         /// <summary>
         /// Verarbeitet "eingebaute" InsertBaustein Makros
         /// </summary>
-        private List<MacroBasic.MacroBasic> ProcessInsertBausteinMacro(ref IncludeRequest request, List<MacroBasic.MacroBasic> lMacros, bool rftformat = false)
+        private List<MacroBasic.MacroBasic> ProcessInsertBausteinMacro(ref IncludeRequest request, List<MacroBasic.MacroBasic> lMacros, bool rtfformat = false)
         {
             // Runs only when there is at least one embedded snippet placeholder. Because the list
             // is reversed in place, the caller afterwards receives the list in the order this
@@ -253,7 +251,7 @@ namespace Textbausteine.Klassen
 
                 // The text is parsed again after the insertions, because the embedded snippets can
                 // bring their own snippet placeholders with them.
-                lMacros = BulidMarcosFromText(request);
+                lMacros = BuildMacrosFromText(request);
                 if (lMacros.Any(c => c is InsertBausteinMacro))
                 {
                    
@@ -290,7 +288,7 @@ namespace Textbausteine.Klassen
         /// the plain text, so for RTF input they count the visible text. Invalid placeholders are
         /// dropped.
         /// </summary>
-        public override List<MacroBasic.MacroBasic> BulidMarcosFromText(IncludeRequest request)
+        public override List<MacroBasic.MacroBasic> BuildMacrosFromText(IncludeRequest request)
         {
             string text = request.Text;
             string rawText = request.Text;
@@ -311,11 +309,11 @@ namespace Textbausteine.Klassen
 			for (int i = 2; i < result.Length; i++)
 			{
 
-				string temp = result[i - 2];
+				string anfang = result[i - 2];
 				string name = result[i - 1];
-				string temp1 = result[i - 0];
+				string ende = result[i];
 
-				if (temp == "{#" && temp1 == "}")
+				if (anfang == "{#" && ende == "}")
 				{
 
                     // Matching is a case-insensitive prefix test in enum order, so arguments can
@@ -369,7 +367,7 @@ namespace Textbausteine.Klassen
 
 				// Each element moves the position on by its own length, so the sum covers all the
 				// text before the next name.
-				iStart += temp.Length;
+				iStart += anfang.Length;
 
 			}
 
@@ -377,12 +375,12 @@ namespace Textbausteine.Klassen
             return aMacro;
         }
         /// <summary>
-        /// Works like BulidMarcosFromText, but also returns unknown and invalid placeholders
-        /// through wrongMarcos.
+        /// Works like BuildMacrosFromText, but also returns unknown and invalid placeholders
+        /// through wrongMacros.
         /// </summary>
-        public List<MacroBasic.MacroBasic> BulidAllMarcosFromText(IncludeRequest request, out List<MacroBasic.MacroBasic> wrongMarcos)
+        public List<MacroBasic.MacroBasic> BuildAllMacrosFromText(IncludeRequest request, out List<MacroBasic.MacroBasic> wrongMacros)
         {
-            wrongMarcos = new List<MacroBasic.MacroBasic>();
+            wrongMacros = new List<MacroBasic.MacroBasic>();
             string text = request.Text;
             string rawText = request.Text;
 	        if (request.FormatRTF)
@@ -399,11 +397,11 @@ namespace Textbausteine.Klassen
 	        for (int i = 2; i < result.Length; i++)
 	        {
 
-		        string temp = result[i - 2];
+		        string anfang = result[i - 2];
 		        string name = result[i - 1];
-		        string temp1 = result[i - 0];
+		        string ende = result[i];
 
-		        if (temp == "{#" && temp1 == "}")
+		        if (anfang == "{#" && ende == "}")
 		        {
 
 			        string match = enumNames.FirstOrDefault(it => name.ToLower().StartsWith(it.ToLower()));
@@ -450,18 +448,18 @@ namespace Textbausteine.Klassen
 																        if (match == MacroTypes.Cursor.ToString())
 																	        aMacro.Add(new CursorMacro(name, iStart, text));
 
-															        else wrongMarcos.Add(new WrongMacro(name, iStart, text));
+															        else wrongMacros.Add(new WrongMacro(name, iStart, text));
 
         }
 
-		        iStart += temp.Length;
+		        iStart += anfang.Length;
 
 	        }
 
             // Invalid placeholders are reported to the caller and then removed from the result.
             foreach (var err in aMacro.Where(i => !i.Valid()))
 	        {
-		        wrongMarcos.Add(err);
+		        wrongMacros.Add(err);
 	        }
 
             aMacro.RemoveAll(i => !i.Valid());

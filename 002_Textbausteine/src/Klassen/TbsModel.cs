@@ -638,7 +638,7 @@ namespace Textbausteine.Klassen
                     baustein.ErstelldatumNull = knotenInfo.Erstelldatum;
                     baustein.AenderdatumNull = knotenInfo.Aenderdatum;
                     baustein.TBSType = knotenInfo.TbsType;
-                    var bausteinBuilderResultList = makroManager.Instance.BulidMarcosFromText(new IncludeRequest { Text = baustein.beschreibung, FormatRTF = false, CountBackshlash = 0 });
+                    var bausteinBuilderResultList = makroManager.Instance.BuildMacrosFromText(new IncludeRequest { Text = baustein.beschreibung, FormatRTF = false, CountBackshlash = 0 });
                     var bausteinMakros = new List<Makro>();
                     bausteinBuilderResultList.ForEach(i => bausteinMakros.Add(new Makro
                     {

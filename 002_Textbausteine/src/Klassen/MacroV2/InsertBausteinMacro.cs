@@ -11,15 +11,15 @@ namespace Textbausteine.Klassen.MacroV2
         public override MacroTypes MacroType { get; } = MacroTypes.InsertBaustein;
         public override MacroPriority MacroPriority { get; } = MacroPriority.Second;
         private string InitString;
-        public bool kzRFTParentText;
+        public bool kzRtfParentText;
         public int PositionInRTF;
         public InsertBausteinMacro(string macroText, int macroPosition, string gesamtText) : base(macroText,
             macroPosition)
         {
             HasEditorForm = true;
             // PositionInRTF is set only for RTF parent text and otherwise stays 0.
-            kzRFTParentText = Tools.IsRtfFormat(gesamtText);
-            if (kzRFTParentText == false)
+            kzRtfParentText = Tools.IsRtfFormat(gesamtText);
+            if (kzRtfParentText == false)
                 return;
             var posRTF = GetPositionsNummerInRtf(macroText, macroPosition, gesamtText);
             PositionInRTF = posRTF;
@@ -65,7 +65,7 @@ namespace Textbausteine.Klassen.MacroV2
             else
             {
                 // A plain parent text gets only the snippet's text, without formatting.
-                if (kzRFTParentText == false)
+                if (kzRtfParentText == false)
                 {
                     using (var RTF1 = new RichTextBox() {Rtf = baustein.beschreibung})
                         return RTF1.Text;
