@@ -27,8 +27,7 @@ namespace Textbausteine.Klassen.MacroV1
                 // the first five characters is the format, with braces trimmed. Example:
                 // "Zeit:HH:mm" gives "HH:mm".
                 var format = Parameters.Count == 1 ? "t" : MacroText.Substring(5).Trim('{', '}');
-                var dt = DateTime.Now;
-                return dt.ToString(format);
+                return DateTime.Now.ToString(format);
             }
             catch (FormatException)
             {

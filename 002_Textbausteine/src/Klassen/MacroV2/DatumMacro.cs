@@ -35,10 +35,8 @@ namespace Textbausteine.Klassen.MacroV2
                 // Defaults to the short date pattern "d". SingleOrDefault throws if Format is
                 // given twice.
                 var format = Arguments.SingleOrDefault(c => c.Name == "Format")?.Value ?? "d";
-                var dt = DateTime.Now;
                 // Truncates to midnight, so time specifiers in the format print 00:00.
-                dt = dt.Date;
-                return dt.ToString(format);
+                return DateTime.Now.Date.ToString(format);
             }
             catch (FormatException)
             {

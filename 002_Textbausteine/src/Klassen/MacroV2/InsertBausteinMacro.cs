@@ -21,8 +21,7 @@ namespace Textbausteine.Klassen.MacroV2
             kzRtfParentText = Tools.IsRtfFormat(gesamtText);
             if (kzRtfParentText == false)
                 return;
-            var posRTF = GetPositionsNummerInRtf(macroText, macroPosition, gesamtText);
-            PositionInRTF = posRTF;
+            PositionInRTF = GetPositionsNummerInRtf(macroText, macroPosition, gesamtText);
         }
 
 
@@ -32,10 +31,10 @@ namespace Textbausteine.Klassen.MacroV2
         private static int GetPositionsNummerInRtf(string macroText, int macroPosition, string gesamtText)
         {
             //PositionInRTF
-            var ST1 = gesamtText.Substring(0, macroPosition + macroText.Length + 2);
+            var textBisMakro = gesamtText.Substring(0, macroPosition + macroText.Length + 2);
             // Counts occurrences of the macro text up to this macro, so 3 means it is the third
             // one.
-            var Anzahl = ST1.Split(new string[] {macroText}, StringSplitOptions.None).Length-1; //muß immer existieren
+            var Anzahl = textBisMakro.Split(new string[] {macroText}, StringSplitOptions.None).Length-1; //muß immer existieren
             var LFind = -1;
             var rtfFind = new RichTextBox() {Rtf = gesamtText};
             for (int FIdx = 0; FIdx < Anzahl; FIdx++)
@@ -67,17 +66,17 @@ namespace Textbausteine.Klassen.MacroV2
                 // A plain parent text gets only the snippet's text, without formatting.
                 if (kzRtfParentText == false)
                 {
-                    using (var RTF1 = new RichTextBox() {Rtf = baustein.beschreibung})
-                        return RTF1.Text;
+                    using (var rtf = new RichTextBox() {Rtf = baustein.beschreibung})
+                        return rtf.Text;
                 }
                 else
                 {
-                    using (var RTF1 = new RichTextBox() {Rtf = baustein.beschreibung})
+                    using (var rtf = new RichTextBox() {Rtf = baustein.beschreibung})
                     {
                         // Selecting all content yields an RTF fragment that keeps the snippet's
                         // formatting inside the RTF parent.
-                        RTF1.Select(0, RTF1.TextLength);
-                        return RTF1.SelectedRtf;
+                        rtf.Select(0, rtf.TextLength);
+                        return rtf.SelectedRtf;
                     }
                 }
             }

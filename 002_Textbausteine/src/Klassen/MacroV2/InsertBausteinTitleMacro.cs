@@ -1,4 +1,3 @@
-using System;
 using Textbausteine.Klassen.MacroBasic;
 
 namespace Textbausteine.Klassen.MacroV2
@@ -20,8 +19,8 @@ namespace Textbausteine.Klassen.MacroV2
         /// </summary>
         public override string Output()
         {
-            var pVarB = MacroText.Split(Convert.ToChar(":"));
-            if (pVarB.Length == 1)
+            var teile = MacroText.Split(':');
+            if (teile.Length == 1)
             {
                 return "";
             }
@@ -34,7 +33,7 @@ namespace Textbausteine.Klassen.MacroV2
         public override bool Valid()
         {
            // Valid only when the macro text contains no ':', so it takes no argument.
-           return MacroText.Split(Convert.ToChar(":")).Length == 1;
+           return MacroText.Split(':').Length == 1;
 
         }
     }

@@ -34,8 +34,7 @@ namespace Textbausteine.Klassen.MacroV2
                 // Defaults to the short time pattern "t". A duplicated Format argument makes
                 // SingleOrDefault throw.
                 var format = Arguments.SingleOrDefault(c => c.Name == "Format")?.Value ?? "t";
-                var dt = DateTime.Now;
-                return dt.ToString(format);
+                return DateTime.Now.ToString(format);
             }
             catch (FormatException)
             {

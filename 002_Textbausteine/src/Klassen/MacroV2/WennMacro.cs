@@ -38,7 +38,7 @@ namespace Textbausteine.Klassen.MacroV2
             string suchExpr = "Wenn ";
             // SingleOrDefault throws if two segments start with "Wenn "; with none, no arguments
             // are added and Valid() fails.
-            string wennArgument = lArgs.SingleOrDefault(r => r.ToString().StartsWith(suchExpr))?.Remove(0, suchExpr.Length);
+            string wennArgument = lArgs.SingleOrDefault(r => r.StartsWith(suchExpr))?.Remove(0, suchExpr.Length);
 
             if (wennArgument == null) return;
 
@@ -55,15 +55,15 @@ namespace Textbausteine.Klassen.MacroV2
             IfArguments.Add(new Argument { Name = WennOptions.WennFirst.ToString(), Value = wenn[0] });
             // Only surrounding quote characters are trimmed, not spaces, so "'Herr'" becomes
             // "Herr".
-            IfArguments.Add(new Argument { Name = WennOptions.WennSecond.ToString(), Value = wenn[1].Trim(char.Parse("\""), char.Parse("\'")) });
+            IfArguments.Add(new Argument { Name = WennOptions.WennSecond.ToString(), Value = wenn[1].Trim('"', '\'') });
 
             suchExpr = "Dann ";
-            string valueArgument = lArgs.SingleOrDefault(r => r.ToString().StartsWith(suchExpr))?.Remove(0, suchExpr.Length).Trim(char.Parse("\""), char.Parse("\'"));
+            string valueArgument = lArgs.SingleOrDefault(r => r.StartsWith(suchExpr))?.Remove(0, suchExpr.Length).Trim('"', '\'');
             // Added even when null; readers map a missing value to "" via the ?? fallback.
             IfArguments.Add(new Argument { Name = WennOptions.Dann.ToString(), Value = valueArgument });
 
             suchExpr = "Sonst ";
-            string valueArgument2 = lArgs.SingleOrDefault(r => r.ToString().StartsWith(suchExpr))?.Remove(0, suchExpr.Length).Trim(char.Parse("\""), char.Parse("\'"));
+            string valueArgument2 = lArgs.SingleOrDefault(r => r.StartsWith(suchExpr))?.Remove(0, suchExpr.Length).Trim('"', '\'');
             IfArguments.Add(new Argument { Name = WennOptions.Sonst.ToString(), Value = valueArgument2 });
         }
         /// <summary>
@@ -76,7 +76,7 @@ namespace Textbausteine.Klassen.MacroV2
             List<string> lArgs = Regex.Split(macroText, sPattern).ToList();
             lArgs.RemoveAll(x => x == " #");
             string suchExpr = "Wenn ";
-            string wennArgument = lArgs.SingleOrDefault(r => r.ToString().StartsWith(suchExpr))?.Remove(0, suchExpr.Length);
+            string wennArgument = lArgs.SingleOrDefault(r => r.StartsWith(suchExpr))?.Remove(0, suchExpr.Length);
 
             if (wennArgument == null) return;
 
@@ -87,14 +87,14 @@ namespace Textbausteine.Klassen.MacroV2
 
             if (wenn.Count < 2) return;
             IfArguments.Add(new Argument { Name = WennOptions.WennFirst.ToString(), Value = wenn[0] });
-            IfArguments.Add(new Argument { Name = WennOptions.WennSecond.ToString(), Value = wenn[1].Trim(char.Parse("\""), char.Parse("\'")) });
+            IfArguments.Add(new Argument { Name = WennOptions.WennSecond.ToString(), Value = wenn[1].Trim('"', '\'') });
 
             suchExpr = "Dann ";
-            string valueArgument = lArgs.SingleOrDefault(r => r.ToString().StartsWith(suchExpr))?.Remove(0, suchExpr.Length).Trim(char.Parse("\""), char.Parse("\'"));
+            string valueArgument = lArgs.SingleOrDefault(r => r.StartsWith(suchExpr))?.Remove(0, suchExpr.Length).Trim('"', '\'');
             IfArguments.Add(new Argument { Name = WennOptions.Dann.ToString(), Value = valueArgument });
 
             suchExpr = "Sonst ";
-            string valueArgument2 = lArgs.SingleOrDefault(r => r.ToString().StartsWith(suchExpr))?.Remove(0, suchExpr.Length).Trim(char.Parse("\""), char.Parse("\'"));
+            string valueArgument2 = lArgs.SingleOrDefault(r => r.StartsWith(suchExpr))?.Remove(0, suchExpr.Length).Trim('"', '\'');
             IfArguments.Add(new Argument { Name = WennOptions.Sonst.ToString(), Value = valueArgument2 });
         }
         public override string Output()
