@@ -39,10 +39,10 @@ namespace Textbausteine.Klassen
 
         public static List<ClipEntity> HoleClipListe()
         {
-            List<ClipEntity> lcle = new List<ClipEntity>();
-            _ClipEintraege.ForEach((i) => lcle.Add(new ClipEntity(i)));
+            List<ClipEntity> clipListe = new List<ClipEntity>();
+            _ClipEintraege.ForEach((i) => clipListe.Add(new ClipEntity(i)));
 
-            return lcle;
+            return clipListe;
         }
         #endregion
 
@@ -61,9 +61,9 @@ namespace Textbausteine.Klassen
             lsText.RemoveAll(c => c == string.Empty);
             List<string> lsTextStart = lsText.Take(2).ToList();
 
-            var schafe = lsTextStart.Select((i) => i.Length > 100 ? i.Substring(0, 100) : i);
+            var gekuerzt = lsTextStart.Select((i) => i.Length > 100 ? i.Substring(0, 100) : i);
             var descript = "";
-            foreach (var iString in schafe)
+            foreach (var iString in gekuerzt)
             {
                 var lastIndOf = iString.LastIndexOf(" ");
                 // Lines were already cut to 100 characters, so this branch never runs and no cut

@@ -28,19 +28,16 @@ namespace Textbausteine.Klassen
 
         public static Baustein HoleBausteinFromTag(string bausteinGuid)
         {
-            Baustein baustein = CurrentTbsModelFromForm.HoleBausteinAusGuid(bausteinGuid);
-            return baustein;
+            return CurrentTbsModelFromForm.HoleBausteinAusGuid(bausteinGuid);
         }
         public static Baustein HoleBausteinFromTag(string bausteinGuid,int index)
         {
-            Baustein baustein = CurrentTbsModelFromForm.HoleBausteinAusGuid(bausteinGuid);
-            return baustein;
+            return CurrentTbsModelFromForm.HoleBausteinAusGuid(bausteinGuid);
         }
 
         public static Baustein HoleBausteinVonText(string bausteinName)
         {
-            Baustein baustein = CurrentTbsModelFromForm.HoleBausteinAusText(bausteinName);
-            return baustein;
+            return CurrentTbsModelFromForm.HoleBausteinAusText(bausteinName);
         }
         #endregion statische Methoden
 
@@ -50,7 +47,7 @@ namespace Textbausteine.Klassen
         
 
         private   static IStringDialog _PWdialogService;
-        private TreeNode _treeNoteSelected;
+        private TreeNode _treeNodeSelected;
         private XmlDocument _xmlDocument;
         #endregion private Felder
 
@@ -107,8 +104,7 @@ namespace Textbausteine.Klassen
         }
         public Baustein HoleBausteinFromTagNotStatic(string bausteinGuid)
         {
-            var baustein = HoleBausteinAusGuid(bausteinGuid);
-            return baustein;
+            return HoleBausteinAusGuid(bausteinGuid);
         }
 
        
@@ -124,8 +120,7 @@ namespace Textbausteine.Klassen
         public TbsModel HoleModelAusTreeView(TreeNodeCollection treeNodeCollection, Hashtable htTbsZusatzInfo)
         {
             var tbsModel = new TbsModel();
-            var baustein = new Baustein();
-            baustein = TreeNodeToBaustein(treeNodeCollection, htTbsZusatzInfo, baustein);
+            var baustein = TreeNodeToBaustein(treeNodeCollection, htTbsZusatzInfo, new Baustein());
             tbsModel.Bausteine = baustein.Bausteine;
             return tbsModel;
         }
@@ -145,14 +140,14 @@ namespace Textbausteine.Klassen
                         if (s.Count(i=>i==importSeperator) == 0) sInhalt += s + Environment.NewLine;
                         else
                         {
-                            string s1 = string.Join("", Enumerable.Repeat(importSeperator, 5));
-                            string[] s2 = (s + s1).Split(importSeperator);
+                            string auffuellung = string.Join("", Enumerable.Repeat(importSeperator, 5));
+                            string[] felder = (s + auffuellung).Split(importSeperator);
 
-                            TreeNode node = new TreeNode(s2[1]) {Tag = Guid.NewGuid().ToString(), ImageIndex = 1};
+                            TreeNode node = new TreeNode(felder[1]) {Tag = Guid.NewGuid().ToString(), ImageIndex = 1};
 
-                            var text = sInhalt == "" ? s2[0] : sInhalt + Environment.NewLine + s2[0];
+                            var text = sInhalt == "" ? felder[0] : sInhalt + Environment.NewLine + felder[0];
                             htZusatzInfo.Add(node.Tag.ToString(),
-                                new KnotenZusatzInfo(node.Tag.ToString(), "", s2[2],
+                                new KnotenZusatzInfo(node.Tag.ToString(), "", felder[2],
                                     text, "", DateTime.Now, DateTime.Now, false, TBSType.TBS));
                             treeView.Nodes[0].Nodes.Insert(treeView.Nodes[0].Nodes.Count - 1, node);
                             sInhalt = "";
@@ -213,25 +208,25 @@ namespace Textbausteine.Klassen
                     if (V.PrefixPw[bytesRead] != bPrefix[bytesRead]) verschluesselt = false;
 
 
-                TbsModel _returnmodel;
+                TbsModel returnModel;
                 if (verschluesselt)
                 {
                     if (string.IsNullOrEmpty(sPw)) sPw = PWBox("Bitte Kennwort eingeben!", "Eingabe", ""); 
-                    _returnmodel= HoleModelAusPwDatei(path, ref sPw);
+                    returnModel= HoleModelAusPwDatei(path, ref sPw);
                 }
                 else
-                    _returnmodel = LadeXmlDateiInModel(path);
-                if (_returnmodel == null) return null;
-                if (_returnmodel.TbsFileInfo == null) _returnmodel.TbsFileInfo = new TBSFileInfo();
-                _returnmodel.TbsFileInfo.InBearbeitung = false;
-                _returnmodel.TbsFileInfo.Kennwort = (sPw.Length > 0);
-                _returnmodel.TbsFileInfo.LetzterPfad = Path.GetFileName(path);
-                _returnmodel.TbsFileInfo.AenderZeitDatei = File.GetLastWriteTimeUtc(path);
-                if (!_returnmodel.TbsFileInfo.ErstellDatum.HasValue)
-                    _returnmodel.TbsFileInfo.ErstellDatum = File.GetCreationTime(path);
-                if (!_returnmodel.TbsFileInfo.AenderDatum.HasValue)
-                    _returnmodel.TbsFileInfo.AenderDatum = File.GetLastWriteTime(path);
-                return _returnmodel;
+                    returnModel = LadeXmlDateiInModel(path);
+                if (returnModel == null) return null;
+                if (returnModel.TbsFileInfo == null) returnModel.TbsFileInfo = new TBSFileInfo();
+                returnModel.TbsFileInfo.InBearbeitung = false;
+                returnModel.TbsFileInfo.Kennwort = (sPw.Length > 0);
+                returnModel.TbsFileInfo.LetzterPfad = Path.GetFileName(path);
+                returnModel.TbsFileInfo.AenderZeitDatei = File.GetLastWriteTimeUtc(path);
+                if (!returnModel.TbsFileInfo.ErstellDatum.HasValue)
+                    returnModel.TbsFileInfo.ErstellDatum = File.GetCreationTime(path);
+                if (!returnModel.TbsFileInfo.AenderDatum.HasValue)
+                    returnModel.TbsFileInfo.AenderDatum = File.GetLastWriteTime(path);
+                return returnModel;
             }
             catch (Exception ex)
             {
@@ -339,7 +334,7 @@ namespace Textbausteine.Klassen
             _tbsModel.UpdateArrayForSerialization();
             ModelToTreeView(_tbsModel.BausteinArray, treeView.Nodes, htTbsZusatzInfo);
 
-            treeView.SelectedNode = _treeNoteSelected;
+            treeView.SelectedNode = _treeNodeSelected;
             treeView.Focus();
         }
         #endregion öffentliche Methoden
@@ -349,28 +344,27 @@ namespace Textbausteine.Klassen
         {
             if (!File.Exists(fileToArchiv)) return;
             if (V.MEinstellungen.HoleEinstell<int>(Einstellung.AnzahlSicherungenBackup) <= 0) return;
-            int gebKapselung = V.MEinstellungen.HoleEinstell<int>(Einstellung.AnzahlSicherungenBackup);
-            var extention = new FileInfo(fileToArchiv).Directory;
-            var ordnerArchiv = Path.Combine(extention.FullName, "Archiv");
+            int anzahlSicherungen = V.MEinstellungen.HoleEinstell<int>(Einstellung.AnzahlSicherungenBackup);
+            var verzeichnis = new FileInfo(fileToArchiv).Directory;
+            var ordnerArchiv = Path.Combine(verzeichnis.FullName, "Archiv");
             if (!Directory.Exists(ordnerArchiv)) Directory.CreateDirectory(ordnerArchiv);
 
-            var targetFile = Path.Combine(@ordnerArchiv, Path.GetFileNameWithoutExtension(fileToArchiv)) + DateTime.Now.ToString("_yyyy_MM_dd_HH_mm_ss") +
+            var targetFile = Path.Combine(ordnerArchiv, Path.GetFileNameWithoutExtension(fileToArchiv)) + DateTime.Now.ToString("_yyyy_MM_dd_HH_mm_ss") +
                              Path.GetExtension(fileToArchiv);
             if (File.Exists(targetFile))
                 File.Delete(targetFile);
 
-            var currentCountFiles = gebKapselung;
             File.Copy(fileToArchiv, targetFile);
 
             var fileFilter = Path.GetFileNameWithoutExtension(fileToArchiv) + new string('?', 20) +
                              Path.GetExtension(fileToArchiv);
-            IEnumerable<string> o = Directory
-                .GetFiles(Path.Combine(new[] { ordnerArchiv }), fileFilter)
+            IEnumerable<string> alteSicherungen = Directory
+                .GetFiles(ordnerArchiv, fileFilter)
                 .Where(c => c.Length == targetFile.Length)
-                .OrderByDescending(o1 => o1)
-                .Skip(currentCountFiles);
+                .OrderByDescending(datei => datei)
+                .Skip(anzahlSicherungen);
 
-            foreach (var s in o)
+            foreach (var s in alteSicherungen)
             {
                 File.Delete(s);
             }
@@ -547,7 +541,7 @@ namespace Textbausteine.Klassen
                 TreeNode treeNode = new TreeNode(baustein.value);
                 treeNode.ImageIndex = int.Parse(baustein.image ?? "1");
                 if (baustein.expanded.ToLower() == "true") treeNode.Expand();
-                if (baustein.selected != null && baustein.selected.ToLower() == "true") _treeNoteSelected = treeNode;
+                if (baustein.selected != null && baustein.selected.ToLower() == "true") _treeNodeSelected = treeNode;
                 treeNode.Tag = !string.IsNullOrEmpty(baustein.guid) ? baustein.guid : Guid.NewGuid().ToString();
 
 

@@ -63,8 +63,8 @@ namespace Textbausteine.Klassen
             var tsmiZwischen = new ToolStripMenuItem { Text = @"Zwischenablage", Tag = CErstelleLetzteMouseMove };
             // The clipboard entries are read once here, so the submenu shows a snapshot and stays
             // the same until UpdateTrayMenu runs again.
-            var lcle = ClipBoardViewer.HoleClipListe();
-            foreach (var iClipeintrag in lcle)
+            var clipListe = ClipBoardViewer.HoleClipListe();
+            foreach (var iClipeintrag in clipListe)
             {
                 // The Tag holds the full text, while the caption holds only the shortened two-line
                 // preview.
@@ -174,8 +174,8 @@ namespace Textbausteine.Klassen
             // the tree info in Tag.
             if (e.KeyCode != Keys.C || !e.Control || !(sender is ToolStripDropDownMenu))
                 return;
-            var stend = (ToolStripDropDownMenu)sender;
-            foreach (var c in stend.Items)
+            var dropDown = (ToolStripDropDownMenu)sender;
+            foreach (var c in dropDown.Items)
             {
                 if (!(c as ToolStripItem).Selected)
                 {
