@@ -2,7 +2,6 @@ using System;
 using System.Collections.Specialized;
 using System.Net;
 using System.Reflection;
-using System.Text;
 using System.Windows.Forms;
 using Textbausteine.Klassen;
 
@@ -44,15 +43,12 @@ namespace Textbausteine.Forms
             {
                 try
                 {
-                    byte[] response =
-                        wb.UploadValues(uri, new NameValueCollection()
-                        {
-                            {"errorMessage", errorMessage},
-                            {"info", ""},
-                            {"version", Assembly.GetExecutingAssembly().GetName().Version.ToString()}
-                        });
-
-                    string result = Encoding.UTF8.GetString(response);
+                    wb.UploadValues(uri, new NameValueCollection()
+                    {
+                        {"errorMessage", errorMessage},
+                        {"info", ""},
+                        {"version", Assembly.GetExecutingAssembly().GetName().Version.ToString()}
+                    });
                 }
                 catch (WebException)
                 {

@@ -67,7 +67,7 @@ namespace Textbausteine.Forms
             this.toolTip1.SetToolTip(this.btnNeuLaden, "Aktuellere Version runterladen");
             this.btnNeuLaden.UseVisualStyleBackColor = true;
             this.btnNeuLaden.Visible = false;
-            this.btnNeuLaden.Click += new System.EventHandler(this.button3_Click);
+            this.btnNeuLaden.Click += new System.EventHandler(this.btnNeuLaden_Click);
             // 
             // btnTBSAuswahl
             // 

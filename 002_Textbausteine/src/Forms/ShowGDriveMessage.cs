@@ -35,7 +35,7 @@ namespace Textbausteine.Forms
             GDrive.HoleTBSDateien(this);
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void btnNeuLaden_Click(object sender, EventArgs e)
         {
             // The ID is taken from the text box, so an edited ID is what gets downloaded. The
             // local file is first copied to ".alt", and that copy is overwritten on every reload.

@@ -32,11 +32,11 @@ namespace Textbausteine.Forms
     {
       switch (m.Msg)
       {
-        case 0x84:                  // WM_NCHITTEST message
+        case WM_NCHITTEST:
           base.WndProc(ref m);
-          if ((int)m.Result == 0x01)
+          if ((int)m.Result == HTCLIENT)
           {
-            m.Result = (IntPtr)0x02;
+            m.Result = (IntPtr)HTCAPTION;
           }
           return;
 
@@ -84,12 +84,11 @@ namespace Textbausteine.Forms
 
     private void Uebersicht_Load(object sender, EventArgs e)
     {
-      var lBausteine = FrmMain.Instance.AllMvModels.SelectMany(i => i.Bausteine.SelectMany(s => s.Descendants().ToList()).ToList()).ToList();
-      _bausteine = lBausteine;
+      _bausteine = FrmMain.Instance.AllMvModels.SelectMany(i => i.Bausteine.SelectMany(s => s.Descendants().ToList()).ToList()).ToList();
       autocompleteMenu1 = new AutocompleteMenu
       {
         MaximumSize = new Size(300, 200),
-        Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point,((byte)(204))),
+        Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, 204),
         ImageList = imageListAutoComlete,
         TargetControlWrapper = null,
         MinFragmentLength = 1,

@@ -133,8 +133,7 @@ namespace Textbausteine.Klassen
                 }
                 else
                 {
-                    var ss = msg.Substring("<RESULT>".Length);
-                    _FileDateTime = DateTime.Parse(ss, CultureInfo.InvariantCulture);
+                    _FileDateTime = DateTime.Parse(msg.Substring("<RESULT>".Length), CultureInfo.InvariantCulture);
                 }
             }
         }
@@ -221,7 +220,7 @@ namespace Textbausteine.Klassen
                             throw new Exception("AnonymousPipeServerStream not connected");
 
                         if (temp != "<START>" && temp != "<END>")
-                            action.Invoke(temp ?? "");
+                            action.Invoke(temp);
                     } while (!temp.StartsWith("<ENDE>"));
                 }
             }
@@ -252,8 +251,7 @@ namespace Textbausteine.Klassen
 
                     if (temp != "<START>" && temp != "<END>")
                     {
-                        var s = func.Invoke(temp ?? "");
-                        if (s) return;
+                        if (func.Invoke(temp)) return;
                     }
                 } while (!temp.StartsWith("<ENDE>"));
             }
@@ -359,7 +357,7 @@ namespace Textbausteine.Klassen
 
                                 if (temp != "<START>" && temp != "<END>")
                                 {
-                                    ProcessMessage(temp ?? "");
+                                    ProcessMessage(temp);
                                     if (temp == "<ENDE>")
                                     {
                                         ProcessMessage("<ENDE> !!!!!!");

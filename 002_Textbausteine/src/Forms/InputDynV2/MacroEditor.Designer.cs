@@ -42,7 +42,7 @@ namespace Textbausteine.Forms.InputDynV2
             this.tPInsertBaustein = new System.Windows.Forms.TabPage();
             this.txtBaustein = new System.Windows.Forms.TextBox();
             this.label4 = new System.Windows.Forms.Label();
-            this.tpInsertKonten = new System.Windows.Forms.TabPage();
+            this.tpInsertKnoten = new System.Windows.Forms.TabPage();
             this.txtKnoten = new System.Windows.Forms.TextBox();
             this.label5 = new System.Windows.Forms.Label();
             this.tPInputBox = new System.Windows.Forms.TabPage();
@@ -87,7 +87,7 @@ namespace Textbausteine.Forms.InputDynV2
             this.tPZeit.SuspendLayout();
             this.tPInsertVariable.SuspendLayout();
             this.tPInsertBaustein.SuspendLayout();
-            this.tpInsertKonten.SuspendLayout();
+            this.tpInsertKnoten.SuspendLayout();
             this.tPInputBox.SuspendLayout();
             this.tPWenn.SuspendLayout();
             this.tPInputForm.SuspendLayout();
@@ -111,7 +111,7 @@ namespace Textbausteine.Forms.InputDynV2
             this.tabControlEditor.Controls.Add(this.tPZeit);
             this.tabControlEditor.Controls.Add(this.tPInsertVariable);
             this.tabControlEditor.Controls.Add(this.tPInsertBaustein);
-            this.tabControlEditor.Controls.Add(this.tpInsertKonten);
+            this.tabControlEditor.Controls.Add(this.tpInsertKnoten);
             this.tabControlEditor.Controls.Add(this.tPInputBox);
             this.tabControlEditor.Controls.Add(this.tPWenn);
             this.tabControlEditor.Controls.Add(this.tPInputForm);
@@ -242,17 +242,17 @@ namespace Textbausteine.Forms.InputDynV2
             this.label4.TabIndex = 4;
             this.label4.Text = "Baustein";
             // 
-            // tpInsertKonten
+            // tpInsertKnoten
             // 
-            this.tpInsertKonten.Controls.Add(this.txtKnoten);
-            this.tpInsertKonten.Controls.Add(this.label5);
-            this.tpInsertKonten.Location = new System.Drawing.Point(4, 22);
-            this.tpInsertKonten.Name = "tpInsertKonten";
-            this.tpInsertKonten.Padding = new System.Windows.Forms.Padding(3);
-            this.tpInsertKonten.Size = new System.Drawing.Size(398, 295);
-            this.tpInsertKonten.TabIndex = 7;
-            this.tpInsertKonten.Text = "Knoten";
-            this.tpInsertKonten.UseVisualStyleBackColor = true;
+            this.tpInsertKnoten.Controls.Add(this.txtKnoten);
+            this.tpInsertKnoten.Controls.Add(this.label5);
+            this.tpInsertKnoten.Location = new System.Drawing.Point(4, 22);
+            this.tpInsertKnoten.Name = "tpInsertKnoten";
+            this.tpInsertKnoten.Padding = new System.Windows.Forms.Padding(3);
+            this.tpInsertKnoten.Size = new System.Drawing.Size(398, 295);
+            this.tpInsertKnoten.TabIndex = 7;
+            this.tpInsertKnoten.Text = "Knoten";
+            this.tpInsertKnoten.UseVisualStyleBackColor = true;
             // 
             // txtKnoten
             // 
@@ -638,8 +638,8 @@ namespace Textbausteine.Forms.InputDynV2
             this.tPInsertVariable.PerformLayout();
             this.tPInsertBaustein.ResumeLayout(false);
             this.tPInsertBaustein.PerformLayout();
-            this.tpInsertKonten.ResumeLayout(false);
-            this.tpInsertKonten.PerformLayout();
+            this.tpInsertKnoten.ResumeLayout(false);
+            this.tpInsertKnoten.PerformLayout();
             this.tPInputBox.ResumeLayout(false);
             this.tPInputBox.PerformLayout();
             this.tPWenn.ResumeLayout(false);
@@ -673,7 +673,7 @@ namespace Textbausteine.Forms.InputDynV2
         private System.Windows.Forms.TabPage tPInsertBaustein;
         private System.Windows.Forms.TextBox txtBaustein;
         private System.Windows.Forms.Label label4;
-        private System.Windows.Forms.TabPage tpInsertKonten;
+        private System.Windows.Forms.TabPage tpInsertKnoten;
         private System.Windows.Forms.TextBox txtKnoten;
         private System.Windows.Forms.Label label5;
         private System.Windows.Forms.TextBox txtInputbox;

@@ -50,7 +50,7 @@ namespace Textbausteine.Forms.InputDynV2
                     txtBaustein.Text = macro.Parameters.Count > 1 ? macro.Parameters[1] : "";
                     break;
                 case MacroTypes.Knoten:
-                    tabControlEditor.TabPages.Add(tpInsertKonten);
+                    tabControlEditor.TabPages.Add(tpInsertKnoten);
                     txtKnoten.Text = macro.Parameters.Count > 1 ? macro.Parameters[1] : "";
                     break;
                 case MacroTypes.InputBox:
