@@ -18,7 +18,7 @@ namespace Textbausteine.Tests
 
         public EditorTest()
         {
-            _frm = TestUi.Hauptfenster(TestUi.NeueDatei(InsertJobsTest.Platzhalter));
+            _frm = TestUi.Hauptfenster(TestUi.NeueDatei(InsertSnippetTest.Platzhalter));
             _frm.Show();
             var tv = TestUi.Baum(_frm);
             tv.SelectedNode = TestUi.Knoten(tv, "Name");

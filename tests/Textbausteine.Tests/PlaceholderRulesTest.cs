@@ -11,7 +11,7 @@ namespace Textbausteine.Tests
     {
         public PlaceholderRulesTest()
         {
-            TestUi.Hauptfenster(TestUi.NeueDatei(InsertJobsTest.Platzhalter));
+            TestUi.Hauptfenster(TestUi.NeueDatei(InsertSnippetTest.Platzhalter));
         }
 
         static IncludeRequest Expand(string text, bool rtf = false) =>

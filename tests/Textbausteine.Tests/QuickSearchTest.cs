@@ -21,7 +21,7 @@ namespace Textbausteine.Tests
             V.MEinstellungen.SetzeEinstell(Einstellung.AnzahlZW, 0);
             V.MEinstellungen.SetzeEinstell(Einstellung.HistorieEintraege, Name);
             var lang = new string('L', 250);
-            var frm = TestUi.Hauptfenster(TestUi.NeueDatei(InsertJobsTest.Platzhalter.Replace("<beschreibung>Carpe diem", "<beschreibung>" + lang)));
+            var frm = TestUi.Hauptfenster(TestUi.NeueDatei(InsertSnippetTest.Platzhalter.Replace("<beschreibung>Carpe diem", "<beschreibung>" + lang)));
             Uebersicht.InstanceForm?.Close();
             frm.OeffneSchnellsuche();
             _uebersicht = Uebersicht.InstanceForm;

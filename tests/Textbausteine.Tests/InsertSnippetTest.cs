@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Textbausteine.Tests
 {
-    public class InsertJobsTest
+    public class InsertSnippetTest
     {
         public static readonly string Platzhalter = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <ROOT>

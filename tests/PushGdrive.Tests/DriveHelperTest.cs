@@ -5,11 +5,11 @@ using Xunit;
 
 namespace PushGdrive.Tests
 {
-    public class DriveJobsTest : IClassFixture<DriveStandIn>
+    public class DriveHelperTest : IClassFixture<DriveStandIn>
     {
         readonly DriveStandIn _drive;
 
-        public DriveJobsTest(DriveStandIn drive)
+        public DriveHelperTest(DriveStandIn drive)
         {
             _drive = drive;
         }

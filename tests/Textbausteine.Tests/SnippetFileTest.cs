@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Textbausteine.Tests
 {
-    public class FileJobsTest
+    public class SnippetFileTest
     {
         static readonly string[] BeispielTitel = { "Briefe", " Anrede", " Gruss", "Formatiert" };
 
