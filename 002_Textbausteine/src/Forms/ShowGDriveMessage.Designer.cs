@@ -17,7 +17,7 @@ namespace Textbausteine.Forms
         {
             this.components = new System.ComponentModel.Container();
             this.btnBeenden = new System.Windows.Forms.Button();
-            this.btnStart = new System.Windows.Forms.Button();
+            this.btnSpeichern = new System.Windows.Forms.Button();
             this.btnNeuLaden = new System.Windows.Forms.Button();
             this.btnTBSAuswahl = new System.Windows.Forms.Button();
             this.label3 = new System.Windows.Forms.Label();
@@ -43,18 +43,18 @@ namespace Textbausteine.Forms
             this.btnBeenden.UseVisualStyleBackColor = true;
             this.btnBeenden.Click += new System.EventHandler(this.btnBeenden_Click);
             // 
-            // btnStart
+            // btnSpeichern
             // 
-            this.btnStart.Location = new System.Drawing.Point(150, 121);
-            this.btnStart.Name = "btnStart";
-            this.btnStart.Size = new System.Drawing.Size(82, 23);
-            this.btnStart.TabIndex = 31;
-            this.btnStart.Tag = "";
-            this.btnStart.Text = "Speichern";
-            this.toolTip1.SetToolTip(this.btnStart, "Aktuelle Datei speichern");
-            this.btnStart.UseVisualStyleBackColor = true;
-            this.btnStart.Visible = false;
-            this.btnStart.Click += new System.EventHandler(this.btnSpeichern_Click);
+            this.btnSpeichern.Location = new System.Drawing.Point(150, 121);
+            this.btnSpeichern.Name = "btnSpeichern";
+            this.btnSpeichern.Size = new System.Drawing.Size(82, 23);
+            this.btnSpeichern.TabIndex = 31;
+            this.btnSpeichern.Tag = "";
+            this.btnSpeichern.Text = "Speichern";
+            this.toolTip1.SetToolTip(this.btnSpeichern, "Aktuelle Datei speichern");
+            this.btnSpeichern.UseVisualStyleBackColor = true;
+            this.btnSpeichern.Visible = false;
+            this.btnSpeichern.Click += new System.EventHandler(this.btnSpeichern_Click);
             // 
             // btnNeuLaden
             // 
@@ -181,7 +181,7 @@ namespace Textbausteine.Forms
             this.Controls.Add(this.label3);
             this.Controls.Add(this.btnTBSAuswahl);
             this.Controls.Add(this.btnNeuLaden);
-            this.Controls.Add(this.btnStart);
+            this.Controls.Add(this.btnSpeichern);
             this.Controls.Add(this.btnBeenden);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -196,7 +196,7 @@ namespace Textbausteine.Forms
         }
 
         private System.Windows.Forms.Button btnBeenden;
-        private System.Windows.Forms.Button btnStart;
+        private System.Windows.Forms.Button btnSpeichern;
         private System.Windows.Forms.Button btnNeuLaden;
         private System.Windows.Forms.Button btnTBSAuswahl;
         private System.Windows.Forms.Label label3;

@@ -46,8 +46,8 @@ namespace Textbausteine.Forms
       this.tbEingabe.Name = "tbEingabe";
       this.tbEingabe.Size = new System.Drawing.Size(259, 20);
       this.tbEingabe.TabIndex = 0;
-      this.tbEingabe.Click += new System.EventHandler(this.tBAutotext_Click);
-      this.tbEingabe.Enter += new System.EventHandler(this.tBAutotext_Enter);
+      this.tbEingabe.Click += new System.EventHandler(this.tbEingabe_Click);
+      this.tbEingabe.Enter += new System.EventHandler(this.tbEingabe_Enter);
       // 
       // btnLos
       // 
@@ -90,7 +90,7 @@ namespace Textbausteine.Forms
       this.rbClip.Text = "Clip";
       this.toolTipUebersicht.SetToolTip(this.rbClip, "Historie der Zwischenablage anzeigen");
       this.rbClip.UseVisualStyleBackColor = true;
-      this.rbClip.CheckedChanged += new System.EventHandler(this.rbAutotext_CheckedChanged);
+      this.rbClip.CheckedChanged += new System.EventHandler(this.rbModus_CheckedChanged);
       // 
       // rbHistorie
       // 
@@ -104,7 +104,7 @@ namespace Textbausteine.Forms
       this.rbHistorie.Text = "Hist";
       this.toolTipUebersicht.SetToolTip(this.rbHistorie, "Historie der verwendeten Bausteine suchen");
       this.rbHistorie.UseVisualStyleBackColor = true;
-      this.rbHistorie.CheckedChanged += new System.EventHandler(this.rbAutotext_CheckedChanged);
+      this.rbHistorie.CheckedChanged += new System.EventHandler(this.rbModus_CheckedChanged);
       // 
       // rbAlle
       // 
@@ -118,7 +118,7 @@ namespace Textbausteine.Forms
       this.rbAlle.Text = "Alle";
       this.toolTipUebersicht.SetToolTip(this.rbAlle, "Alle Textbausteine durchsuchen");
       this.rbAlle.UseVisualStyleBackColor = true;
-      this.rbAlle.CheckedChanged += new System.EventHandler(this.rbAutotext_CheckedChanged);
+      this.rbAlle.CheckedChanged += new System.EventHandler(this.rbModus_CheckedChanged);
       // 
       // btnClose
       // 
@@ -165,8 +165,8 @@ namespace Textbausteine.Forms
       this.ShowInTaskbar = false;
       this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
       this.TopMost = true;
-      this.Activated += new System.EventHandler(this.S_Activated);
-      this.Deactivate += new System.EventHandler(this.S_Deactivate);
+      this.Activated += new System.EventHandler(this.Uebersicht_Activated);
+      this.Deactivate += new System.EventHandler(this.Uebersicht_Deactivate);
       this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Uebersicht_FormClosed);
       this.Load += new System.EventHandler(this.Uebersicht_Load);
       this.Shown += new System.EventHandler(this.Uebersicht_Shown);

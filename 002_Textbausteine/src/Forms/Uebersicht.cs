@@ -197,18 +197,18 @@ namespace Textbausteine.Forms
         return cp;
       }
     }
-    private void S_Deactivate(object sender, EventArgs e)
+    private void Uebersicht_Deactivate(object sender, EventArgs e)
     {
 #if DEBUG 
-      Debug.WriteLine("S_Deactivate");
+      Debug.WriteLine("Uebersicht_Deactivate");
 #endif
       if (!_formClosing)
         Opacity = 0.9;
     }
-    private void S_Activated(object sender, EventArgs e)
+    private void Uebersicht_Activated(object sender, EventArgs e)
     {
 #if DEBUG 
-      Debug.WriteLine("S_Activated");
+      Debug.WriteLine("Uebersicht_Activated");
 #endif
       Opacity = 1;
     }
@@ -296,25 +296,25 @@ namespace Textbausteine.Forms
         toolTipBallon.Show("Keine Einträge vorhanden!", tbEingabe, 0, 20);
       }
     }
-    private void tBAutotext_Enter(object sender, EventArgs e)
+    private void tbEingabe_Enter(object sender, EventArgs e)
     {
 #if DEBUG
-      Debug.WriteLine("tBAutotext_Enter");
+      Debug.WriteLine("tbEingabe_Enter");
 #endif
     }
 
-    private void rbAutotext_CheckedChanged(object sender, EventArgs e)
+    private void rbModus_CheckedChanged(object sender, EventArgs e)
     {
-      var cb = sender as RadioButton;
+      var rb = sender as RadioButton;
       toolTipBallon.Hide(tbEingabe);
       tbEingabe.Text = "";
-      if (cb != null && cb.Checked)
+      if (rb != null && rb.Checked)
       {
-        if (cb.Name==rbAlle.Name)
+        if (rb.Name==rbAlle.Name)
           btnAlle_Click(null,null);
-        if (cb.Name == rbHistorie.Name)
+        if (rb.Name == rbHistorie.Name)
           btnHistorie_Click(null, null);
-        if (cb.Name == rbClip.Name)
+        if (rb.Name == rbClip.Name)
           btnClip_Click();
       } 
       Activate();
@@ -342,7 +342,7 @@ namespace Textbausteine.Forms
       tbEingabe.Select();
   }
 
-    private void tBAutotext_Click(object sender, EventArgs e)
+    private void tbEingabe_Click(object sender, EventArgs e)
     {
       tbEingabe.Text = "";
       tbEingabe.Tag = null;

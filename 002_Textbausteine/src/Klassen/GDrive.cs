@@ -430,7 +430,7 @@ namespace Textbausteine.Klassen
             MessageForm = form;
             var startInfo = new ProcessStartInfo { FileName = filePath };
             var clientProcess = new Process { StartInfo = startInfo };
-            var arguments = "-y " + "test";
+            var arguments = "-y test";
             ProcessClient(clientProcess, arguments, ProcessMessage);
             clientProcess.WaitForExit();
             clientProcess.Close();
