@@ -224,7 +224,7 @@ class Handler(BaseHTTPRequestHandler):
         del UPLOADS[route[1]["upload_id"]]
         sent, stamp = upload["meta"], now()
         if upload["file_id"] is None:
-            meta = {"kind": "drive#file", "id": secrets.token_urlsafe(24).replace("_", "x"),
+            meta = {"kind": "drive#file", "id": secrets.token_hex(16),
                     "parents": [root_id()], "trashed": False, "createdTime": stamp, "properties": {}}
         else:
             meta = load(upload["file_id"])
